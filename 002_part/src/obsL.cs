@@ -1,0 +1,40 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class obsL : MonoBehaviour
+{
+    public GameObject go;
+
+    public virtual void Start()
+    {
+        // Looks up the object by exact name once; null if absent.
+        go = GameObject.Find("car-022");
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    /// <summary>
+    /// Logs the name of every object entering this trigger; nothing else reacts.
+    /// </summary>
+    public virtual void OnTriggerEnter(Collider coll)
+    {
+        Debug.Log(RuntimeServices.op_Addition("objL OnCollEnt", coll.gameObject.name));
+    }
+
+    public virtual void OnTriggerStay(Collider coll)
+    {
+    }
+
+    public virtual void OnTriggerExit(Collider coll)
+    {
+        Debug.Log("post OnCollEnt ends");
+    }
+
+    public virtual void Main()
+    {
+    }
+}
