@@ -83,11 +83,12 @@ namespace UnityEngine
 		// A game or engine class by its name.
 		public static Type FindType(string name)
 		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
-				if (t != null) return t;
-			}
+			foreach (string full in new[] { name, "UnityEngine." + name })
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					Type t = a.GetType(full);
+					if (t != null) return t;
+				}
 			return null;
 		}
 
@@ -225,7 +226,8 @@ namespace UnityEngine
 			catch (Exception e)
 			{
 				Exception inner = e is TargetInvocationException ? e.InnerException : e;
-				Debug.LogError(inner.GetType().Name + " in " + mb.GetType().Name + ": " + inner.Message);
+				string at = (inner.StackTrace ?? "").Trim().Split('\n')[0];
+				Debug.LogError(inner.GetType().Name + ": " + inner.Message + " " + at);
 			}
 		}
 

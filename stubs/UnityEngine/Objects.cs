@@ -257,7 +257,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.Name == "parentT" || f.Name == "children") continue;
+					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.Name == "parentT" || f.Name == "children") continue;
 					if (from is MonoBehaviour && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					object v = f.GetValue(from);
 					Object uo = v as Object;
