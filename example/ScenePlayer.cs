@@ -1,7 +1,23 @@
 // The scene player: does Unity's part and no more. It reads a scene file, builds the GameObjects it
 // names with the real game classes on them, sets their fields as the inspector would, then runs
 // frames of the stand-in engine with the file's input and physics events, printing what it asks.
-// The format is described in ../README.md and at the top of each scene.
+//
+// One command a line, '#' starts a comment, names have no spaces:
+//   object NAME [PARENT]            a new GameObject, a child of PARENT if given
+//   add NAME TYPE...                AddComponent by class name, game or engine
+//   set NAME[.TYPE].MEMBER VALUE    a field or property of that component, or of the GameObject
+//   destroy NAME                    Object.Destroy
+//   screen W H | level N PROGRESS | seed N
+//   key K | release K | axis NAME V | tilt X,Y,Z
+//   touch X Y | untouch | click X Y  a touch held at a screen point; a click for the next OnGUI
+//   send NAME MESSAGE               SendMessage
+//   trigger A B | untrigger A B     OnTriggerEnter / OnTriggerExit on both
+//   collide A B [C...] | uncollide A B   a held collision; C... are A's parts touching B
+//   run N | run Ss                  N frames, or S seconds, at 50 frames a second
+//   print NAME[.TYPE].MEMBER[.MEMBER...]
+// A VALUE is a number, true/false, an enum member, x,y,z, x,y,w,h, a text, @NAME (that object, its
+// Transform or its component of the member's type), @A,@B (an array) or new (a blank instance).
+// Debug.Log lines, level loads and a quit are printed too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,11 +44,22 @@ public static class ScenePlayer
 
 	public static void Run(IEnumerable<string> lines, TextWriter output)
 	{
+		Begin(output);
+		Execute(lines, output);
+	}
+
+	// A new scene whose logs, level loads and quit are printed to output.
+	public static void Begin(TextWriter output)
+	{
 		Assembly.Load("Game");
 		Host.Reset();
 		Host.Logged += line => output.WriteLine(line);
 		Host.LevelLoaded += level => output.WriteLine("level " + level);
 		Host.Quitted += () => output.WriteLine("quit");
+	}
+
+	public static void Execute(IEnumerable<string> lines, TextWriter output)
+	{
 		int number = 0;
 		foreach (string raw in lines)
 		{
