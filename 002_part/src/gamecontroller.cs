@@ -72,11 +72,11 @@ public class gamecontroller : MonoBehaviour
 
     public virtual void Quit()
     {
-        return;
+        Application.Quit();
     }
 
     public virtual void NewGame()
     {
-        return;
+        Application.LoadLevel(1);
     }
 }
