@@ -210,7 +210,7 @@ public class AIRnew : MonoBehaviour
 				// when both wheel rays hit.
 				if( minTurnCheckDist > 2.5f){
 					
-					if ((bool)cond1 && (bool)cond2)rigidbody.AddRelativeForce((Vector3.back*(brakeForce/15))*(minTurnCheckDist/(1-minTurnCheckDist)));}
+					if ((bool)cond1 && (bool)cond2)rigidbody.AddRelativeForce((Vector3.back*(brakeForce/15))*(minTurnCheckDist/(1+minTurnCheckDist)));}
 				else 	rigidbody.velocity = Vector3.zero;// stop car when too close to intelligence checkpoint.
 		}
 	}
