@@ -44,7 +44,7 @@ public class carArr : MonoBehaviour {
 		
 		// Back or side arrows show only when the car moves at 25.5 or less; 90 shows at any speed.
 		if((targetAngle == 0 || targetAngle == 180) && rVel <= 25.5f){
-			rot.transform.renderer.active = true;
+			rot.transform.renderer.enabled = true;
 		}
 		else if(targetAngle == 90){rot.transform.renderer.enabled = true;}
 		else{rot.transform.renderer.enabled = false;}
