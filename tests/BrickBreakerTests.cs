@@ -143,6 +143,8 @@ set ball.Rigidbody.velocity 1,0,20";
 		Near(20.58f, Get<Rigidbody>("ball").velocity.z);
 		Assert.Equal(32, Obj("wall").transform.childCount);
 		Assert.Equal(32, Obj("wall").GetComponentsInChildren<Transform>().Length - 1);
+		Do("send wall spawnNewTiles");
+		Assert.Equal(32, Obj("wall").transform.childCount);
 		Assert.Equal(Ball.Speed, Get<RacketController>("hitt").cz);
 		Assert.Equal(Ball.Speed, Get<RacketController>("hitt").cz2);
 	}
