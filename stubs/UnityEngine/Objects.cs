@@ -350,8 +350,6 @@ namespace UnityEngine
 			if (co.Step()) Host.Coroutines.Add(co);
 			return co;
 		}
-
-		public void StopAllCoroutines() { foreach (Coroutine co in Host.Coroutines) if (co.owner == this) co.done = true; }
 	}
 
 	public sealed class Transform : Component, IEnumerable
@@ -417,7 +415,6 @@ namespace UnityEngine
 			return new Vector3(l.x / localScale.x, l.y / localScale.y, l.z / localScale.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

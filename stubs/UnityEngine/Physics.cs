@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic;
+		public bool useGravity = true;
 		public Vector3 inertiaTensor = Vector3.one;
 		public Quaternion inertiaTensorRotation = Quaternion.identity;
 		public RigidbodyInterpolation interpolation;
@@ -53,7 +53,6 @@ namespace UnityEngine
 
 		internal void Step(float dt, bool resting)
 		{
-			if (isKinematic) { dv = dw = Vector3.zero; return; }
 			velocity += dv;
 			dv = Vector3.zero;
 			if (useGravity) velocity.y -= 9.81f * dt;
