@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static Vector2? touch;
 		internal static int touchFrame;
 		static Vector2? click;
-		static readonly List<KeyValuePair<GameObject, GameObject[]>> held = new List<KeyValuePair<GameObject, GameObject[]>>();
+		static readonly List<(GameObject a, GameObject b, GameObject[] parts)> held = new List<(GameObject, GameObject, GameObject[])>();
 
 		public static readonly HashSet<string> Keys = new HashSet<string>();
 		public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
@@ -95,35 +95,31 @@ namespace UnityEngine
 		static Collider ColliderOf(GameObject go) { return go.GetComponent<Collider>() ?? go.AddComponent<BoxCollider>(); }
 
 		// OnTriggerEnter on both, each with the other's collider.
-		public static void Trigger(GameObject a, GameObject b)
-		{
-			Collider ca = ColliderOf(a), cb = ColliderOf(b);
-			a.SendMessage("OnTriggerEnter", cb, false);
-			b.SendMessage("OnTriggerEnter", ca, false);
-		}
+		public static void Trigger(GameObject a, GameObject b) { SendTrigger(a, b, "OnTriggerEnter"); }
+		public static void Untrigger(GameObject a, GameObject b) { SendTrigger(a, b, "OnTriggerExit"); }
 
-		public static void Untrigger(GameObject a, GameObject b)
+		static void SendTrigger(GameObject a, GameObject b, string message)
 		{
 			Collider ca = ColliderOf(a), cb = ColliderOf(b);
-			a.SendMessage("OnTriggerExit", cb, false);
-			b.SendMessage("OnTriggerExit", ca, false);
+			a.SendMessage(message, cb, false);
+			b.SendMessage(message, ca, false);
 		}
 
 		// A held collision: OnCollisionEnter now, OnCollisionStay every physics step until released.
 		// parts name a's own pieces (a car's wheels) whose colliders touch b.
 		public static void Collide(GameObject a, GameObject b, params GameObject[] parts)
 		{
-			held.Add(new KeyValuePair<GameObject, GameObject[]>(a, new[] { b }.Concat(parts)));
+			held.Add((a, b, parts));
 			Send(a, b, parts, "OnCollisionEnter");
 		}
 
 		public static void Uncollide(GameObject a, GameObject b)
 		{
 			foreach (var h in held.ToArray())
-				if (h.Key == a && h.Value[0] == b)
+				if (h.a == a && h.b == b)
 				{
 					held.Remove(h);
-					Send(a, b, h.Value.Skip1(), "OnCollisionExit");
+					Send(a, b, h.parts, "OnCollisionExit");
 				}
 		}
 
@@ -146,7 +142,7 @@ namespace UnityEngine
 
 		static bool Held(GameObject go)
 		{
-			foreach (var h in held) if (h.Key == go || h.Value[0] == go) return true;
+			foreach (var h in held) if (h.a == go || h.b == go) return true;
 			return false;
 		}
 
@@ -171,7 +167,7 @@ namespace UnityEngine
 					Rigidbody rb = go.GetComponent<Rigidbody>();
 					if (rb != null && go.activeInHierarchy) rb.Step(FixedStep, Held(go));
 				}
-				foreach (var h in held.ToArray()) Send(h.Key, h.Value[0], h.Value.Skip1(), "OnCollisionStay");
+				foreach (var h in held.ToArray()) Send(h.a, h.b, h.parts, "OnCollisionStay");
 			}
 			time += dt;
 			levelTime += dt;
@@ -208,7 +204,6 @@ namespace UnityEngine
 
 		static void Call(string message)
 		{
-			if (message == "OnGUI") GUILayout.next = 0;
 			foreach (GameObject go in Scene.ToArray())
 				foreach (Component c in go.components.ToArray())
 				{
@@ -241,20 +236,6 @@ namespace UnityEngine
 			Application.loadedLevel = level;
 			levelTime = 0;
 			if (LevelLoaded != null) LevelLoaded(level);
-		}
-
-		static GameObject[] Concat(this GameObject[] first, GameObject[] rest)
-		{
-			var all = new List<GameObject>(first);
-			all.AddRange(rest);
-			return all.ToArray();
-		}
-
-		static GameObject[] Skip1(this GameObject[] all)
-		{
-			var rest = new GameObject[all.Length - 1];
-			Array.Copy(all, 1, rest, 0, rest.Length);
-			return rest;
 		}
 	}
 }
