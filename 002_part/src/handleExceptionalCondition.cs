@@ -49,9 +49,6 @@ public class handleExceptionalCondition : MonoBehaviour {
 
 			if (countWheels == 4)
 				onceOnGround = true;
-
-			// The count is cleared here, so floor contacts are not added to the check below.
-			countWheels = 0;
 		}
 
 		if (colli.gameObject.name != floor.name) {
