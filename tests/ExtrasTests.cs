@@ -56,8 +56,9 @@ public class ExtrasTests : SceneTest
 		Assert.False(Get<Renderer>("laser").enabled);
 		Assert.Equal(1, Count("shell(Clone)"));
 		Assert.True(GameObject.Find("shell(Clone)").rigidbody.velocity.z > 0);
-		Do("run 0.5s");
+		for (int i = 0; i < 30 && Get<FireBullet>("gun").total == 1; i++) Do("run 1");
 		Assert.Equal(0, Get<FireBullet>("gun").total);
+		Assert.True(Get<Renderer>("laser").enabled);
 		Assert.Equal(2, Count("shell(Clone)"));
 		Do("run 1s");
 		Assert.Equal(2, Count("shell(Clone)"));
@@ -193,8 +194,9 @@ public class ExtrasTests : SceneTest
 			"set car.handleExceptionalCondition.floor @floor\nset car.handleExceptionalCondition.fl @fl\nset car.handleExceptionalCondition.fr @fr\n" +
 			"set car.handleExceptionalCondition.rl @rl\nset car.handleExceptionalCondition.rr @rr\nrun 1\ncollide car wall fl\nrun 1");
 		Assert.Equal(0, Pos("car").y);
-		Do("uncollide car wall\ncollide car floor fl fr rl rr\nrun 1\nset car.Transform.position 0,0,0");
+		Do("uncollide car wall\ncollide car floor fl fr rl rr\nrun 1");
 		Assert.True(Get<handleExceptionalCondition>("car").onceOnGround);
+		Assert.Equal(0, Pos("car").y);
 		Do("collide car wall fl fr rl rr\nrun 1");
 		Assert.Equal(0, Pos("car").y);
 		Do("uncollide car wall\ncollide car wall fl fr\nrun 1");
