@@ -93,6 +93,9 @@ set CountD.TYPE.xx2 @catamount
 		Do("destroy countDcam\nrun 7.9s");
 		Assert.True(Get<Car>("catamount").starrt);
 		Assert.Equal(new float[] { 10, 20, 30, 40, 50 }, Forces());
+		Do("click 300 560\nrun 1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(Printed("level 3"));
 	}
 
 	[Fact]

@@ -198,7 +198,7 @@ InitStyles();
 	if(pauseactive)
 	{
 		
-		if(GUI.Button(new Rect((Screen.width*3.4f/25),(Screen.height*23)/25,(Screen.width*2.7f/25),(Screen.height*1.4f)/25),"Pause")){
+		if(GUI.Button(new Rect((Screen.width*6.5f/25),(Screen.height*23)/25,(Screen.width*2.7f/25),(Screen.height*1.4f)/25),"Pause")){
 		
 		// A timeScale of 0 also freezes WaitForSeconds, so a pause during the handicap delays the
 		// restore.
