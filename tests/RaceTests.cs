@@ -268,7 +268,10 @@ run 1
 	[Fact]
 	public void RacePosition_CountsWaypointsAgainstTheFiveAICars()
 	{
-		Do(Position + "set ai.car2_scr.awpc 2\nset ai.car45Sc.awpc 1\nset ai.car45Sc.disPosWap 3\nset ai.sport2.awpc 1\nset ai.sport2.disPosWap 20\nset catamount.Transform.eulerAngles 0,135,0\nrun 1");
+		Do(Position.Replace("0,45,0", "0,135,0"));
+		Assert.Equal(1, Get<calculateAwpc>("catamount").awpcS);
+		Assert.Equal("1/6", Get<GUIText>("showPOS2").text);
+		Do("set ai.car2_scr.awpc 2\nset ai.car45Sc.awpc 1\nset ai.car45Sc.disPosWap 3\nset ai.sport2.awpc 1\nset ai.sport2.disPosWap 20\nrun 1");
 		Assert.Equal(1, Get<calculateAwpc>("catamount").awpcS);
 		Assert.Equal("3/6", Get<GUIText>("showPOS2").text);
 		Do("set ai.car2_scr.awpc 1\nset ai.car2_scr.disPosWap 50\nset ai.car45Sc.disPosWap 15\nrun 1");

@@ -41,7 +41,7 @@ public int countPOs;
 public int pos;
 public bool even=true;
 public int counterPos=1;
-private int lastFramePos=1;
+private int lastFramePos=0;
 
 public float dAwpcS;
 
