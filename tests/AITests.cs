@@ -95,10 +95,11 @@ public class AITests : SceneTest
 	[Fact]
 	public void RubberBand_ResetsWhenOnItsRoofStuckOrOutOfItsHeightBand()
 	{
-		Do(Car2 + "set car.car2_scr.wheelForce 0\nset car.Transform.eulerAngles 0,0,180\nrun 0.9s");
+		Do(Car2 + "set car.car2_scr.wheelForce 0\nset car.Transform.position 100,0,0\nset car.Transform.eulerAngles 0,0,180\nrun 0.9s");
 		Near(180, Obj("car").transform.eulerAngles.z);
 		Do("run 0.2s");
 		Near(0, Obj("car").transform.eulerAngles.z);
+		Near(341.57f, Obj("car").transform.eulerAngles.y, 0.01f);
 		Near(0.45f, Pos("car").y);
 		Do("set car.Rigidbody.velocity 0,0,5\nrun 1\nset car.Rigidbody.velocity 0,0,0\nrun 2.2s");
 		Assert.NotEqual(new Vector3(100, 0.45f, 300), Pos("car"));
@@ -139,6 +140,9 @@ public class AITests : SceneTest
 		Do(s + "run 1\nset car.Rigidbody.velocity 0,0,0\nrun 1");
 		Near(30 * 0.02f * (1 - drag * 0.02f), Get<Rigidbody>("car").velocity.z, 0.001f);
 		Assert.True(Obj(wheels[0]).transform.eulerAngles.y > 180, "the front wheel turns left toward w1");
+		Do("set car." + script + ".wheelForce 0\nset car." + script + ".activeWaP @w3\nset car.Transform.eulerAngles 0,0,180\nrun 2.1s");
+		Assert.Equal(new Vector3(0, 0.45f, 500), Pos("car"));
+		Near(90, Obj("car").transform.eulerAngles.y);
 	}
 
 	[Fact]
@@ -204,6 +208,8 @@ public class AITests : SceneTest
 		Do("set car.Transform.eulerAngles 0,0,90\nrun 2.1s");
 		Assert.Equal(new Vector3(0, 0.45f, 100), Pos("car"));
 		Near(0, Obj("car").transform.eulerAngles.z);
+		Do("object ground\ncollide car ground wfl3\nrun 2");
+		Near(22 * 1.35f * 0.02f * (1 - 0.04f * 0.02f), Get<Rigidbody>("car").velocity.z);
 	}
 
 	const string Obstacle = "object 0cwall1\nobject carAI2\nadd carAI2 MeshRenderer\n";

@@ -544,8 +544,7 @@ boost=1;
 if(!(Vector3.Distance(activeWaP.transform.position,mTrans.position)>=10))
 activeWaP=activeWaP.next;
 mTrans.position=mTrans.position+Vector3.up*0.45f;
-	// LookRotation takes a world position as a direction here, not a direction to the waypoint.
-	mTrans.rotation=Quaternion.LookRotation (activeWaP.next.transform.position);
+	mTrans.rotation=Quaternion.LookRotation (activeWaP.next.transform.position-mTrans.position);
 rigidbody.velocity=Vector3.zero; rigidbody.angularVelocity = Vector3.zero;
 resetTimer=0;
 }//0

@@ -64,7 +64,7 @@ public class car3_scr : MonoBehaviour {
 		// then cleared, so the car must touch again before the next push.
 		if (hasWheelContact3){
 			
-			rigidbody.AddRelativeForce(0, 0, wheelForce3*activeWaP3.forceMultiplier3);
+			rigidbody.AddRelativeForce(0, 0, wheelForce3*activeWaP3.forceMultiplier3*boost3);
 			
 			// Brakes by raising drag on turns sharper than 15 degrees taken faster than 10 units
 			// per second.

@@ -427,9 +427,7 @@ public class donSc : MonoBehaviour
         pos = mTransform.position;
         pos.z = activeWaP.transform.position.z;
         mTransform.position = pos;
-        // LookRotation is given a world position, not a direction from the car, so the heading
-        // depends on where that point sits relative to the world origin.
-        mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position);
+        mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position - mTransform.position);
         rigidbody.velocity = Vector3.zero;
         rigidbody.angularVelocity = Vector3.zero;
         resetTimer = 0;

@@ -358,7 +358,7 @@ public class greenCar : MonoBehaviour
 		newPos.x = activeWaP.transform.position.x;
 		newPos.z = activeWaP.transform.position.z;
 		mTransform.position = newPos;
-		mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position);
+		mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position - mTransform.position);
 
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.angularVelocity = Vector3.zero;

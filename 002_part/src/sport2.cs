@@ -449,7 +449,7 @@ public class sport2 : MonoBehaviour {
 	
 	
 		
-		mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position);
+		mTransform.rotation = Quaternion.LookRotation(activeWaP.next.transform.position - mTransform.position);
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.angularVelocity = Vector3.zero;
 		resetTimer = 0;

@@ -402,9 +402,7 @@ public class sports_car : MonoBehaviour {
 		n = transform.position;
 		n.z =  p;
 		transform.position =  n;
-		// LookRotation takes a direction, so the world position given here is treated as a
-		// direction from the origin.
-		transform.rotation =  Quaternion.LookRotation (activeWaP.next.transform.position);
+		transform.rotation =  Quaternion.LookRotation (activeWaP.next.transform.position - transform.position);
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.angularVelocity = Vector3.zero;
 		resetTimer = 0;
