@@ -146,11 +146,11 @@ public class AITests : SceneTest
 	}
 
 	[Fact]
-	public void GreenCar_DisFacStepsOnlyEveryTwentyWaypointsAndItKeepsLevel()
+	public void GreenCar_DisFacGrowsWithThePlayersLeadAndItKeepsLevel()
 	{
 		string s = RubberBand("greenCar", new[] { "fl", "fr", "rl", "rr" }, new[] { "wfl2", "wfr2", "wrl2", "wrr2" }, true);
-		Do(s + "object stats\nadd stats carStatsG\nobject positD\nadd positD GUIText\nobject mileLast\nset car.greenCar.lapW @stats\nset car.greenCar.awpcS 19\nrun 1");
-		Assert.Equal(1, Get<greenCar>("car").disFac);
+		Do(s + "object stats\nadd stats carStatsG\nobject positD\nadd positD GUIText\nobject mileLast\nset car.greenCar.lapW @stats\nset car.greenCar.awpcS 2\nrun 1");
+		Near(1.1f, Get<greenCar>("car").disFac);
 		Do("set car.greenCar.awpcS 20\nrun 1");
 		Assert.Equal(1.2f, Get<greenCar>("car").disFac);
 		Do("set car.Transform.position 0,1,0\nset car.Transform.eulerAngles 20,0,10\nrun 1");
@@ -227,9 +227,26 @@ public class AITests : SceneTest
 		Assert.True((bool)Field(Get<MonoBehaviour>("car").GetComponent(script), "collide"));
 		float before = Get<Rigidbody>("car").velocity.z;
 		Do("run 1");
-		Assert.True(Get<Rigidbody>("car").velocity.z < before);
+		float far = before - Get<Rigidbody>("car").velocity.z;
+		Assert.True(far > 0);
 		Assert.True(Obj("WheelFLAr").transform.localEulerAngles.y > 0);
+		Do("set block.Transform.position 0,0,5\nrun 1");
+		before = Get<Rigidbody>("car").velocity.z;
+		Do("run 1");
+		Assert.True(before - Get<Rigidbody>("car").velocity.z > far, "brakes harder when the block is nearer");
 		Do("destroy block\nrun 1");
 		Assert.False((bool)Field(Get<MonoBehaviour>("car").GetComponent(script), "collide"));
+	}
+
+	[Fact]
+	public void ObstacleAIRnew_TurnsLeftForANearerLeftHitAndRollsOnPastAOneSidedHit()
+	{
+		Do(Loop("airW") + Obstacle + Body(new[] { "WheelFLAr", "WheelFRA2r", "WheelRLA2r", "WheelRrA22r" }, null) +
+			"set car.Rigidbody.mass 1000\nadd car AIRnew\nobject block\nadd block BoxCollider\nset block.Transform.position -2,0,10\n" +
+			"set block.Transform.localScale 3,2,3\nset car.Rigidbody.velocity 0,0,5\nrun 3");
+		Assert.Equal(-1, Field(Get<AIRnew>("car"), "direction2Turn"));
+		Assert.True(Get<Rigidbody>("car").velocity.z > 5, "rolls on");
+		Do("run 5");
+		Assert.InRange(Obj("WheelFLAr").transform.localEulerAngles.y, 300, 359.8f);
 	}
 }

@@ -96,6 +96,9 @@ set CountD.TYPE.xx2 @catamount
 		Do("click 300 560\nrun 1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Printed("level 3"));
+		Do("click 50 560\nrun 1");
+		Assert.True(Printed("level 0"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -139,8 +142,9 @@ set CountD.TYPE.xx2 @catamount
 		Assert.Equal(0, Time.timeScale);
 		Do("click 250 560\nrun 1");
 		Assert.Equal(1, Time.timeScale);
-		Do("click 150 560\nrun 1");
+		Do("click 250 560\nrun 1\nclick 150 560\nrun 1");
 		Assert.True(Printed("level 3"));
+		Assert.Equal(1, Time.timeScale);
 		Restart();
 		Do(Rig("starrt") + "run 1\nclick 50 560\nrun 1");
 		Assert.True(Printed("level 0"));

@@ -41,6 +41,8 @@ public class ExtrasTests : SceneTest
 		Assert.NotNull(copy.GetComponent<BoxCollider>());
 		Do("object crate\ntrigger gun crate");
 		Assert.Equal(3, Get<fireScriptOther>("gun").total);
+		Do("set catamount.Transform.position 3,0,4\nrun 2");
+		Assert.Equal(new Vector3(3, 0, 4), Pos("gun"));
 	}
 
 	[Fact]
@@ -106,7 +108,7 @@ public class ExtrasTests : SceneTest
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("far").velocity);
 
 		Do("object m\nadd m explodeAI1\nset m.explodeAI1.target2 @far\nset far.Transform.eulerAngles 0,90,0\nkey m\nrun 1\nrelease m\nrun 1");
-		Near(-10, Get<Rigidbody>("far").velocity.x);
+		Near(-10, Get<Rigidbody>("far").velocity.z);
 
 		Do("object booster\nadd booster Rigidbody tempboostScript\nset booster.Rigidbody.useGravity false\nkey a\nrun 5\nrelease a\nrun 5");
 		Near(20 * 0.02f * 5, Get<Rigidbody>("booster").velocity.z);
@@ -164,6 +166,11 @@ public class ExtrasTests : SceneTest
 		Assert.True(Get<Rigidbody>("show").angularVelocity.z < spun);
 		Do("touch 10 10\nrun 1\nrun 1");
 		Near(5 * 2.5f * 0.02f, Get<Rigidbody>("block").velocity.z);
+		Time.timeScale = 0.5f;
+		Do("untouch\nrun 1\ntouch 10 10\nrun 3");
+		Near(7 * 2.5f * 0.02f, Get<Rigidbody>("block").velocity.z);
+		Do("set cube.Rigidbody.angularVelocity 0,0,0\nset cube.Transform.eulerAngles 0,90,0\nrun 2");
+		Assert.True(Get<Rigidbody>("cube").angularVelocity.y < 0, "turns back past 70 degrees");
 	}
 
 	[Fact]
@@ -227,7 +234,7 @@ public class ExtrasTests : SceneTest
 			Assert.True(Printed("log: post OnCollEnt ends"));
 			AudioSource radio = Get<AudioSource>("radio");
 			Assert.True(radio.loop);
-			Assert.Equal(4, radio.timesPlayed);
+			Assert.Equal(1, radio.timesPlayed);
 			Assert.Equal(Get<sou>("radio").clp, radio.clip);
 		}
 		finally

@@ -53,6 +53,7 @@ public class AIR : MonoBehaviour
 				else{
 					Debug.Log ("Nothing in front. cond1 = " +cond1);
 					collide = false;
+					driveStraight();
 				}	
 		targetPos = activeAirW.CalculateTargetPosition(transform.position);	
 
@@ -105,9 +106,9 @@ public class AIR : MonoBehaviour
 	public void applyIntelligentForceOnCar(){
 		if (collide ==false)rigidbody.AddRelativeForce (Vector3.forward*driveForce);
 		else{
-			// Braking scales with d/(1+d). At 1 unit it is half of 7476, and at 9 units it is 0.9
+			// Braking scales with 1/(1+d). At 1 unit it is half of 7476, and at 9 units it is 0.1
 			// of it. When slow or moving toward world -z, velocity is zeroed instead.
-			if(rigidbody.velocity.magnitude > 1 && rigidbody.velocity.z > -1) rigidbody.AddRelativeForce((Vector3.back*brakeForce)*(hit.distance/(1+hit.distance)));
+			if(rigidbody.velocity.magnitude > 1 && rigidbody.velocity.z > -1) rigidbody.AddRelativeForce((Vector3.back*brakeForce)*(1/(1+hit.distance)));
 			else rigidbody.velocity = Vector3.zero;
 			}
 	}

@@ -63,12 +63,13 @@ public class AIRnew : MonoBehaviour
 		// These are stored boxed as object and cast back with (bool) when read.
 		cond1 = Physics.Raycast(frontLeftWheelr.position, targetDir, out hitLTS, rayDist);
 		cond2 = Physics.Raycast(frontRightWheelr.position, targetDir, out hitRTS, rayDist);
-		// The start point moves half the renderer length along world z, not along the car's
-		// heading.
-		bool condC = Physics.Raycast(transform.position+Vector3.forward* (car.renderer.bounds.size.z/2), targetDir, out hitCBS, rayDist); //condC - check ahead of car
+		if (!(bool)cond1) hitLTS.distance = rayDist*2;
+		if (!(bool)cond2) hitRTS.distance = rayDist*2;
+		// The start point moves half the renderer length along the car's heading.
+		bool condC = Physics.Raycast(transform.position+targetDir* (car.renderer.bounds.size.z/2), targetDir, out hitCBS, rayDist); //condC - check ahead of car
 		// Adding 0.2 of a side vector tilts each centre ray by about 11.3 degrees (atan 0.2).
-		bool condCL1 = Physics.Raycast(transform.position+Vector3.forward* (car.renderer.bounds.size.z/2), targetDir+targetDirCR1, out hitCBL1, rayDist);
-		bool condCR1 = Physics.Raycast(transform.position+Vector3.forward* (car.renderer.bounds.size.z/2), targetDir+targetDirCL1, out hitCBR1, rayDist);
+		bool condCL1 = Physics.Raycast(transform.position+targetDir* (car.renderer.bounds.size.z/2), targetDir+targetDirCR1, out hitCBL1, rayDist);
+		bool condCR1 = Physics.Raycast(transform.position+targetDir* (car.renderer.bounds.size.z/2), targetDir+targetDirCL1, out hitCBR1, rayDist);
 		
 		
 		Debug.Log("cond1, cond2, condC, condCL1, condCR1"+cond1+", "+cond2+", "+condC+", "+condCL1+", "+condCR1);
@@ -144,15 +145,15 @@ public class AIRnew : MonoBehaviour
 		
 	public void findDirection () {
 				// Each call turns both wheels by steerMin * deltaTime, which is 2 degrees per
-				// second.
-				if (frontLeftWheelr.localEulerAngles.y < steerMaxAngler) // check if car steering angle is less than the max angle
+				// second, right for direction 1 and left for -1.
+				if (Mathf.Abs(Mathf.DeltaAngle(0, frontLeftWheelr.localEulerAngles.y)) < steerMaxAngler) // check if car steering angle is less than the max angle
 				if (direction2Turn == 1){
 				frontLeftWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
 				frontRightWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
 				}
 				else if (direction2Turn == -1){
-				frontLeftWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
-				frontRightWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
+				frontLeftWheelr.Rotate(Vector3.down*Time.deltaTime*steerMin);
+				frontRightWheelr.Rotate(Vector3.down*Time.deltaTime*steerMin);
 				}
 	}
 	
@@ -169,8 +170,8 @@ public class AIRnew : MonoBehaviour
 			rigidbody.inertiaTensorRotation = Quaternion.identity;
 			rigidbody.inertiaTensor = new Vector3 (  1, 1, 2 ) * rigidbody.mass;
 			activeAirW = airW.start;
-			// 60 is twice rayDist, so a ray that has never hit compares as farther than any real
-			// hit.
+			// 60 is twice rayDist, so a ray that misses (Update sets it again) compares as farther
+			// than any real hit.
 			hitLTS.distance = rayDist*2;
 			hitRTS.distance = rayDist*2;
 			hitCBS.distance = rayDist*2;
@@ -190,8 +191,8 @@ public class AIRnew : MonoBehaviour
 						if( hitLTS.distance <= hitRTS.distance){
 							chk = hitLTS.distance;}
 				else chk = hitRTS.distance;
-				// Half of brakeForce (3738), scaled by d/(1+d) of the nearer wheel hit.
-				rigidbody.AddRelativeForce((Vector3.back*(brakeForce/2))*(chk/(1+chk)));}
+				// Half of brakeForce (3738), scaled by 1/(1+d) of the nearer wheel hit.
+				rigidbody.AddRelativeForce((Vector3.back*(brakeForce/2))*(1/(1+chk)));}
 				else rigidbody.velocity = Vector3.zero;
 				}
 	}
@@ -210,7 +211,7 @@ public class AIRnew : MonoBehaviour
 				// when both wheel rays hit.
 				if( minTurnCheckDist > 2.5f){
 					
-					if ((bool)cond1 && (bool)cond2)rigidbody.AddRelativeForce((Vector3.back*(brakeForce/15))*(minTurnCheckDist/(1+minTurnCheckDist)));}
+					if ((bool)cond1 && (bool)cond2)rigidbody.AddRelativeForce((Vector3.back*(brakeForce/15))*(1/(1+minTurnCheckDist)));}
 				else 	rigidbody.velocity = Vector3.zero;// stop car when too close to intelligence checkpoint.
 		}
 	}

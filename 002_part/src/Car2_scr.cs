@@ -491,7 +491,9 @@ resetTimer +=Time.deltaTime;}
 else{resetTimer=0;
 }
 }
+else resetTimer=0;
 }
+else resetTimer=0;
 
 
 // Reset after over one second upside down.

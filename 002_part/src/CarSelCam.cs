@@ -212,6 +212,7 @@ public class CarSelCam : MonoBehaviour
 						if (!NEXT && !PREV) {
 							PREV = true;
 							NEXT = false;
+							playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 								startTime = Time.time;
 						}
 					}
@@ -220,6 +221,7 @@ public class CarSelCam : MonoBehaviour
 					if (!NEXT && !PREV) {
 						NEXT = true;
 						PREV = false;
+						playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 							startTime = Time.time;
 					}
 
@@ -240,6 +242,7 @@ public class CarSelCam : MonoBehaviour
 				} else if (!initLoad && option == 1) {
 					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
 						initLoad = true;
+						playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 					}
 					if (GUI.Button (new Rect (Screen.width * 5.8f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Play")) {
 						// Play only acts when the camera rests on startMarker or secMarker. The
@@ -325,6 +328,7 @@ public class CarSelCam : MonoBehaviour
 					}
 					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
 						initLoad = true;
+						playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 					}
 				}
 			}

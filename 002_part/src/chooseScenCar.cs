@@ -171,7 +171,7 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 				// is placed with a local position.
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm - 1].transform.localPosition = showPos;
-				cars[carNUm].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
 				carNUm--;
 			}
 			// The button is hidden at the last index, so carNUm + 1 stays within 0 to i-1. For
@@ -229,7 +229,7 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 			{
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm - 1].transform.localPosition = showPos;
-				cars[carNUm].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
 				carNUm--;
 			}
 			if (carNUm < i - 1 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 5.5f / 10, (float)(UnityEngine.Screen.height * 7 / 10), UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Next"))

@@ -194,11 +194,10 @@ public class chooseScenCar2:MonoBehaviour{
              {
                  if (GUI.Button(new Rect(Screen.width * 2.7f / 10, Screen.height * 7 / 10, Screen.width * 1.8f / 10, Screen.height * 0.8f / 10), "Prev"))
                  {
-                     // Hides the current car before decrementing; the rotation on the next line
-                     // hits the car just hidden, not the one now shown.
+                     // Hides the current car before decrementing and turns the one now shown.
                      cars[carNUm].transform.position = outPos;
                      cars[carNUm - 1].transform.localPosition = showPos;
-                     cars[carNUm].transform.localEulerAngles = new Vector3(0, 90, 0);
+                     cars[carNUm - 1].transform.localEulerAngles = new Vector3(0, 90, 0);
                      carNUm--;
                  }
              }
@@ -284,7 +283,7 @@ public class chooseScenCar2:MonoBehaviour{
                  {
                      cars[carNUm].transform.position = outPos;
                      cars[carNUm - 1].transform.localPosition = showPos;
-                     cars[carNUm].transform.localEulerAngles = new Vector3(0, 90, 0);
+                     cars[carNUm - 1].transform.localEulerAngles = new Vector3(0, 90, 0);
                      carNUm--;
                  }
              }

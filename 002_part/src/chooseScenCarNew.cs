@@ -203,7 +203,7 @@ public class chooseScenCarNew:MonoBehaviour{
                  {
                      cars[carNUm].transform.position = outPos;
                      cars[carNUm - 1].transform.localPosition = showPos;
-                     cars[carNUm].transform.localEulerAngles = new Vector3(0, 90, 0);
+                     cars[carNUm - 1].transform.localEulerAngles = new Vector3(0, 90, 0);
                      carNUm--;
                      // A one-frame turn by deltaTime degrees.
                      cars[carNUm].transform.Rotate(Vector3.up * Time.deltaTime);
@@ -302,7 +302,7 @@ public class chooseScenCarNew:MonoBehaviour{
                  {
                      cars[carNUm].transform.position = outPos;
                      cars[carNUm - 1].transform.localPosition = showPos;
-                     cars[carNUm].transform.localEulerAngles = new Vector3(0, 90, 0);
+                     cars[carNUm - 1].transform.localEulerAngles = new Vector3(0, 90, 0);
                      carNUm--;
 
                      if (carNUm == 0) text22.guiText.text = "Smooth and easy to steer";

@@ -30,8 +30,6 @@ public class cubb:MonoBehaviour{
 	
 	// Update is called once per frame
 	public void Update () {
-        // Cleared every frame, so a push needs input in that same frame.
-        htt = false;
         fV = new Vector3(0, 0, 2.5f);
 
         if (Input.GetKey("f"))
@@ -54,6 +52,8 @@ public class cubb:MonoBehaviour{
 
         // From rest it gets acceleration 2.5; once moving it gets 5.
         if (htt)  if(rigidbody.velocity.sqrMagnitude == 0) rigidbody.AddForce(fV, ForceMode.Acceleration); else rigidbody.AddForce((fV*2f), ForceMode.Acceleration);
+        // Cleared once the physics step has used it, so a push needs input since the last step.
+        htt = false;
     }
  
 

@@ -8,9 +8,8 @@ public class cubeRotate:MonoBehaviour{
 	// Update is called once per frame
 	public void Update () {
 
-        // Compares the quaternion's y component, which lies between -1 and 1, with 70, so the
-        // first branch is always taken.
-        if(rigidbody.transform.rotation.y<70)
+        // Turns one way while the yaw is under 70 degrees, and back once past it.
+        if(rigidbody.transform.rotation.eulerAngles.y<70)
         rigidbody.AddRelativeTorque(0, rot, 0);
         else rigidbody.AddRelativeTorque(0, -rot, 0);
 	}

@@ -127,7 +127,7 @@ public class donSc : MonoBehaviour
         frontRightWheel.rotation = Quaternion.Slerp(mTransform.rotation, rot, Time.deltaTime * rotationDamping * 2f);
         if (!raceS)
         {
-            // Drag bands by speed: under 106, 106 to under 114 (going by velo), and 114 and up.
+            // Drag bands by speed: under 106, 106 to under 114, and 114 and up.
             // Each band adds checkSped over a smaller divisor, so drag rises faster at higher
             // speed.
             if (veloF < 106f)
@@ -136,7 +136,7 @@ public class donSc : MonoBehaviour
             }
             else
             {
-                if (!(veloF < 106f) && !(velo >= 114f))
+                if (!(veloF < 106f) && !(veloF >= 114f))
                 {
                     rigidbody.drag = Mathf.Clamp(0.043f + (checkSped / 401f),0.043f,0.043f + (checkSped / 401f));
                 }

@@ -19,7 +19,9 @@ public class drawcallss : MonoBehaviour
     public virtual void Update()
     {
         Renderer rend = null;
+        drawcalls = 0;
         foreach (GameObject go in allObjects) {
+            rend = null;
             if (go) {
                 rend = go.GetComponent(typeof(Renderer)) as Renderer;
             }
@@ -30,8 +32,6 @@ public class drawcallss : MonoBehaviour
                 }
             }
         }
-        // The counter is reset at the end of Update, so it only holds a value during the loop.
-        drawcalls = 0;
         return;
     }
 }

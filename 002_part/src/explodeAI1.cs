@@ -19,9 +19,8 @@ public class explodeAI1 : MonoBehaviour
     {
         if (Input.GetKey("m"))
         {
-            // AddRelativeForce reads the vector in local space, so passing transform.right, which
-            // is already a world vector, rotates it a second time.
-            target2.rigidbody.AddRelativeForce(target2.transform.right * 10f,ForceMode.Impulse);
+            // transform.right is already a world vector, so it goes to AddForce.
+            target2.rigidbody.AddForce(target2.transform.right * 10f,ForceMode.Impulse);
         }
         return;
     }

@@ -26,9 +26,7 @@ public class fireScriptOther : MonoBehaviour
     public virtual void Update()
     {
         Vector3 looker = target.transform.position;
-        // Translate moves by the target's position as an offset, not toward it, so the object
-        // drifts every frame.
-        transform.Translate(looker);
+        transform.position = looker;
         // toFire is cleared on a fire frame and set again on the next frame, so holding the key
         // fires every other frame.
         if (Input.GetKey("f") && toFire)
@@ -72,7 +70,7 @@ public class fireScriptOther : MonoBehaviour
             // This object's mass is briefly set to 50 and then 1.5. The force is applied to the
             // bullet, not to this object.
             rigidbody.mass = 50f;
-            (obj.GetComponent("Rigidbody") as Rigidbody).AddRelativeForce(transform.up * 60000f);
+            (obj.GetComponent("Rigidbody") as Rigidbody).AddForce(transform.up * 60000f);
             rigidbody.mass = 1.5f;
             if (total > 0)
             {

@@ -133,9 +133,9 @@ public class greenCar : MonoBehaviour
 		// and checkSped adds more on top.
 		if(!raceS){
 			if (velo >= 107 && velo < 115)
-				rigidbody.drag = Mathf.Clamp (0.045f + checkSped / 402, 0.045f, 0.04f + checkSped / 402);
+				rigidbody.drag = Mathf.Clamp (0.045f + checkSped / 402, 0.045f, 0.045f + checkSped / 402);
 			else if (velo >= 115) 
-				rigidbody.drag = Mathf.Clamp (0.05f + checkSped / 350, 0.05f, 0.04f + checkSped / 350);
+				rigidbody.drag = Mathf.Clamp (0.05f + checkSped / 350, 0.05f, 0.05f + checkSped / 350);
 			else if (velo < 107)
 				rigidbody.drag = Mathf.Clamp (0.04f + checkSped / 450, 0, 0.04f + checkSped / 450);
 		}
@@ -195,9 +195,8 @@ public class greenCar : MonoBehaviour
 
 
 
-		// The division is integer division, so the result is 0 until the player leads by 20
-		// waypoints. After clamping, disFac is either exactly 1 or 1.2.
-		disFac = 1+ (awpcS-awpc)/20;
+		// disFac rises 0.05 for each waypoint the player leads by, clamped to 1..1.2.
+		disFac = 1+ (awpcS-awpc)/20f;
 
 		disFac = Mathf.Clamp (disFac, 1f, 1.2f);
 

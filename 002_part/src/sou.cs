@@ -22,7 +22,7 @@ public class sou : MonoBehaviour {
 	public virtual void  Update () {
 
 		
-		clpSource.Play();
+		if (!clpSource.isPlaying) clpSource.Play();
 	
 	}
 }

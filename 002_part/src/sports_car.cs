@@ -226,9 +226,9 @@ public class sports_car : MonoBehaviour {
 		
 		distDiff = Vector3.Distance(playerCarObj.transform.position,transform.position);
 		
-		// Distance bands set boost each frame. Under 35 units the last boost is kept. A car ahead
-		// of the player is slowed and a car behind is sped up, with stronger values in the farther
-		// bands.
+		// Distance bands set boost each frame. Under 35 units the last boost is kept. From 35 to
+		// 110 a car ahead of the player gets the larger boost, as in the other rubber-band cars;
+		// farther out a car ahead is slowed and a car behind is sped up.
 		if(distDiff >35 && distDiff <=110){
 		boost =1;
 		if(awpc > awpcS){

@@ -175,12 +175,14 @@ InitStyles();
     if(GUI.Button(new Rect((Screen.width*0.7f/25),(Screen.height*23)/25,(Screen.width*2.5f/25),(Screen.height*1.4f)/25),"Restart"))
     {
     int a = Application.loadedLevel;
+    Time.timeScale = 1;
     Application.LoadLevel(a);
     }
  
     // Make the second button.
     if(GUI.Button(new Rect((Screen.width*3.4f/25),(Screen.height*23)/25,(Screen.width*2.5f/25),(Screen.height*1.4f)/25),"Quit")){
 
+    Time.timeScale = 1;
     Application.LoadLevel(3);
 
     }

@@ -30,7 +30,10 @@ namespace UnityEngine
 		// Not Unity's: how many times anything was played, and the last clip, for the host to read.
 		public int timesPlayed;
 		public AudioClip lastPlayed;
-		public void Play() { timesPlayed++; lastPlayed = clip; }
+		bool played;
+		public void Play() { timesPlayed++; lastPlayed = clip; played = true; }
+		// Clips have no length here: a looping clip plays on once started, any other has ended.
+		public bool isPlaying { get { return played && loop; } }
 		public void PlayOneShot(AudioClip c) { timesPlayed++; lastPlayed = c; }
 	}
 
