@@ -18,10 +18,9 @@ public class drawcallss : MonoBehaviour
 
     public virtual void Update()
     {
-        Renderer rend = null;
         drawcalls = 0;
         foreach (GameObject go in allObjects) {
-            rend = null;
+            Renderer rend = null;
             if (go) {
                 rend = go.GetComponent(typeof(Renderer)) as Renderer;
             }
