@@ -37,7 +37,7 @@ public class AICar2 : MonoBehaviour
       targetAngle = Mathf.Atan2(relativeTarget.x, relativeTarget.z);
       // Radians to degrees. A target straight to the right gives π/2, which is 90°, then clamped
       // to 40.
-      targetAngle *= 57.29578f;
+      targetAngle *= Mathf.Rad2Deg;
       targetAngle = Mathf.Clamp(targetAngle, -steerMaxAngle, steerMaxAngle);
       frontLeftWheel.localEulerAngles = new Vector3(0, targetAngle, 0);
       frontRightWheel.localEulerAngles = new Vector3(0, targetAngle, 0);

@@ -36,7 +36,7 @@ public class AICarF : MonoBehaviour
       relativeTarget = transform.InverseTransformPoint(target);
       targetAngle = Mathf.Atan2(relativeTarget.x, relativeTarget.z);
       // Radians to degrees. A target straight behind gives about 180°, then clamped to 60.
-      targetAngle *= 57.29578f;
+      targetAngle *= Mathf.Rad2Deg;
       targetAngle = Mathf.Clamp(targetAngle, -steerMaxAngle, steerMaxAngle);
       frontLeftWheel.localEulerAngles = new Vector3(0, targetAngle, 0);
       frontRightWheel.localEulerAngles = new Vector3(0, targetAngle, 0);

@@ -118,7 +118,7 @@ public class donSc : MonoBehaviour
         // Atan2 of the local x and z gives the signed heading to the target, with zero meaning
         // straight ahead.
         targetAngle = Mathf.Atan2(relativeTarget.x,relativeTarget.z);
-        targetAngle *= 57.29578f;
+        targetAngle *= Mathf.Rad2Deg;
         // Clamped to plus or minus steerMaxAngle, so the equality test further down marks full
         // lock.
         targetAngle = Mathf.Clamp(targetAngle, -steerMaxAngle, steerMaxAngle);

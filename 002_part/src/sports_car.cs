@@ -139,7 +139,7 @@ public class sports_car : MonoBehaviour {
 		targetAngle = Mathf.Atan2(relativeTarget.x ,relativeTarget.z);
 		// Radians to degrees: Atan2 gives radians, and the clamp below works in degrees (about
 		// ±3).
-		targetAngle *= 57.29578f;
+		targetAngle *= Mathf.Rad2Deg;
 		targetAngle = Mathf.Clamp(targetAngle, -steerMaxAngle, steerMaxAngle);
 		frontLeftWheel.localEulerAngles = new Vector3(0,targetAngle,0);
 		frontRightWheel.localEulerAngles = new Vector3(0,targetAngle,0);
