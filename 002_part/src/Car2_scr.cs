@@ -234,7 +234,7 @@ if(!(race!=false))
 
 {
 
-rigidbody.drag=(float)0.217;
+rigidbody.drag=0.217f;
 }
 
 }
@@ -326,20 +326,20 @@ distDiff=Vector3.Distance(playerCarObj.transform.position,mTrans.position);
 	if(!(distDiff<=35) && !(distDiff>110))
 	{	boost=1f;
 			if(awpc>awpcS)
-		boost=(float)1.1+Mathf.Clamp((velDiff/(95)),0,0.35f);
+		boost=1.1f+Mathf.Clamp((velDiff/(95)),0,0.35f);
 		else
-boost=(float)1+Mathf.Clamp((velDiff/(99)),0,0.3f);
+boost=1+Mathf.Clamp((velDiff/(99)),0,0.3f);
 			}
 	else if(!(distDiff<=110) && !(distDiff>=260))
 	{ 
 	if(awpcS>awpc)
-	boost=(float)1.385;
+	boost=1.385f;
 	
 
 	else if(!(velDiff<=27)) 
-	boost=(float)1.19f;
+	boost=1.19f;
 		else if(!(velDiff>=12)) 
-		boost=(float)0.79f;
+		boost=0.79f;
 		else boost=1;
 
 	//speed down
@@ -347,9 +347,9 @@ boost=(float)1+Mathf.Clamp((velDiff/(99)),0,0.3f);
 	else if(!(distDiff<260))
 	{
 		if(awpcS>awpc)
-	boost=(float)1.45;
+	boost=1.45f;
 else 
-	boost=(float)0.57;
+	boost=0.57f;
 	}
 
 }

@@ -26,7 +26,7 @@ public class CarSelCam : MonoBehaviour
 	/// Computed from the screen size once, at field initialisation, so it does not follow later
 	/// resolution changes.
 	/// </summary>
-	public Rect texRect = new Rect ((float)(Screen.width*7/10),Screen.height*2.5f/10,(float)(Screen.width * 2/10),(float)(Screen.height * 1/10));
+	public Rect texRect = new Rect (Screen.width*7/10,Screen.height*2.5f/10,Screen.width * 2/10,Screen.height * 1/10);
 	public int i=3;
 	public GUIText text22;
 	public Texture nTex;
@@ -206,7 +206,7 @@ public class CarSelCam : MonoBehaviour
 		public void OnGUI () {
 			if (!initLoad) {
 				if (currMark != startMarker.position) {
-					if (GUI.Button (new Rect ((float)(Screen.width * 1 / 10), (float)(Screen.height * 9 / 10), (float)(Screen.width / 10), Screen.height * 1.1f / 20), "PREV")) {
+					if (GUI.Button (new Rect (Screen.width * 1 / 10, Screen.height * 9 / 10, Screen.width / 10, Screen.height * 1.1f / 20), "PREV")) {
 						// Presses are ignored while a glide is running, so startTime is never
 						// reset mid-leg.
 						if (!NEXT && !PREV) {
@@ -217,7 +217,7 @@ public class CarSelCam : MonoBehaviour
 						}
 					}
 				}
-				if (GUI.Button (new Rect ((float)(Screen.width * 8 / 10), (float)(Screen.height * 9 / 10), (float)(Screen.width / 10), Screen.height * 1.1f / 20), "NEXT")) {
+				if (GUI.Button (new Rect (Screen.width * 8 / 10, Screen.height * 9 / 10, Screen.width / 10, Screen.height * 1.1f / 20), "NEXT")) {
 					if (!NEXT && !PREV) {
 						NEXT = true;
 						PREV = false;
@@ -229,7 +229,7 @@ public class CarSelCam : MonoBehaviour
 			}
 				
 				if (initLoad) {
-					if (GUI.Button (new Rect (Screen.width * 6.1f / 10, (float)(Screen.height * 1 / 10), Screen.width * 1.1f / 10, Screen.height * 0.7f / 10), "Hilly Terrain")) {
+					if (GUI.Button (new Rect (Screen.width * 6.1f / 10, Screen.height * 1 / 10, Screen.width * 1.1f / 10, Screen.height * 0.7f / 10), "Hilly Terrain")) {
 						initLoad = false;
 						option = 1;
 
@@ -240,11 +240,11 @@ public class CarSelCam : MonoBehaviour
 
 					}
 				} else if (!initLoad && option == 1) {
-					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
+					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, Screen.height * 9 / 10, Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
 						initLoad = true;
 						playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 					}
-					if (GUI.Button (new Rect (Screen.width * 5.8f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Play")) {
+					if (GUI.Button (new Rect (Screen.width * 5.8f / 10, Screen.height * 9 / 10, Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Play")) {
 						// Play only acts when the camera rests on startMarker or secMarker. The
 						// hilly track maps these to levels 4 and 5, and the city track to 6 and 7.
 						// At the third or fourth marker Play does nothing.
@@ -288,7 +288,7 @@ public class CarSelCam : MonoBehaviour
 					} 
 				}
 				if (!initLoad && option == 2) {
-					if (GUI.Button (new Rect (Screen.width * 5.8f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Play")) {
+					if (GUI.Button (new Rect (Screen.width * 5.8f / 10, Screen.height * 9 / 10, Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Play")) {
 					Debug.Log(" play  ");
 						if (currMark == startMarker.position && !NEXT && !PREV) {
 							playClicked6 = true;
@@ -326,7 +326,7 @@ public class CarSelCam : MonoBehaviour
 						}
 
 					}
-					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, (float)(Screen.height * 9 / 10), Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
+					if (GUI.Button (new Rect (Screen.width * 3.5f / 10, Screen.height * 9 / 10, Screen.width * 0.8f / 10, Screen.height * 0.8f / 10), "Back")) {
 						initLoad = true;
 						playClicked4 = playClicked5 = playClicked6 = playClicked7 = false;
 					}

@@ -38,7 +38,7 @@ public class carStatsG : UnityEngine.MonoBehaviour
 	{
 		activeWayPoint = waP.start.next;
 		myPos = UnityEngine.GameObject.Find("positD");
-		myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition((object)lap, "/"), (object)lapsSel);
+		myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(lap, "/"), lapsSel);
 		mile = UnityEngine.GameObject.Find("mileLast");
 	}
 
@@ -53,14 +53,14 @@ public class carStatsG : UnityEngine.MonoBehaviour
 	{
 		// Only the collider on the mileLast object counts; every other trigger the car enters is
 		// ignored.
-		if ((UnityEngine.Object)((UnityEngine.Component)mile.transform).collider == (UnityEngine.Object)triggerWaypoint)
+		if (mile.transform.collider == triggerWaypoint)
 		{
 			// A lap counts only when the waypoint cursor has come back to waP.start, so the car
 			// must pass the waypoint chain in order between crossings.
-			if ((UnityEngine.Object)activeWayPoint == (UnityEngine.Object)waP.start)
+			if (activeWayPoint == waP.start)
 			{
 				lap++;
-				myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition((object)lap, "/"), (object)lapsSel);
+				myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(lap, "/"), lapsSel);
 				if (lap == lapsSel) ReachedGoal();
 			}
 			activeWayPoint = activeWayPoint.next;
@@ -69,12 +69,12 @@ public class carStatsG : UnityEngine.MonoBehaviour
 
 	public virtual void ReachedGoal()
 	{
-		((UnityEngine.Component)this).rigidbody.drag = 0.9f;
+		rigidbody.drag = 0.9f;
 		xs.raceS = true;
 		xs.wheelForce = 10f;
 		timr += UnityEngine.Time.deltaTime;
 		// After tim seconds, 10 by default, past the finish, the car object is destroyed.
-		if (!(timr <= tim)) UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		if (!(timr <= tim)) UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()

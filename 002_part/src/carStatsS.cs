@@ -59,9 +59,9 @@ public class carStatsS : UnityEngine.MonoBehaviour
 	{
 		// A negative local z means the milestone is behind the car; the next milestone must then
 		// be ahead of it for the crossing to count.
-		if (!(((UnityEngine.Component)this).transform.InverseTransformPoint(((UnityEngine.Component)mile).transform.position).z >= 0))
+		if (!(transform.InverseTransformPoint(mile.transform.position).z >= 0))
 		{
-			if (!(((UnityEngine.Component)this).transform.InverseTransformPoint(((UnityEngine.Component)mile.nextMileStone).transform.position).z <= 0) && (UnityEngine.Object)activeWayPoint == (UnityEngine.Object)waP.start)
+			if (!(transform.InverseTransformPoint(mile.nextMileStone.transform.position).z <= 0) && activeWayPoint == waP.start)
 			{
 				lap++;
 				if (lap == lapsSel) ReachedGoal();
@@ -71,10 +71,10 @@ public class carStatsS : UnityEngine.MonoBehaviour
 
 	public virtual void ReachedGoal()
 	{
-		((UnityEngine.Component)this).rigidbody.drag = 0.09f;
+		rigidbody.drag = 0.09f;
 		xs.raceS = true;
 		xs.wheelForce = 8f;
-		persistj persistData = (persistj)(object)UnityEngine.GameObject.Find("dontdestroy").GetComponent(typeof(persistj));
+		persistj persistData = (persistj)UnityEngine.GameObject.Find("dontdestroy").GetComponent(typeof(persistj));
 		timr += UnityEngine.Time.deltaTime;
 		// After tim seconds the wheel force drops from 8 to 1, which keeps the car running but
 		// slower.
@@ -84,7 +84,7 @@ public class carStatsS : UnityEngine.MonoBehaviour
 		{
 			// Race time in whole seconds, counted from the countdown's raceStrtTime. For example,
 			// 95.6 minus 10.2 rounds to 85.
-			myTime = UnityEngine.Mathf.RoundToInt(UnityEngine.Time.timeSinceLevelLoad - ((starrt7wt)(object)countDobj.GetComponent(typeof(starrt7wt))).raceStrtTime);
+			myTime = UnityEngine.Mathf.RoundToInt(UnityEngine.Time.timeSinceLevelLoad - ((starrt7wt)countDobj.GetComponent(typeof(starrt7wt))).raceStrtTime);
 			myTimrecorder = true;
 			persistData.car4Time = myTime;
 		}

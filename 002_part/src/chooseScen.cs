@@ -50,7 +50,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 	{
 		// This is the same rectangle as the top button in OnGUI. Because it is computed in the
 		// constructor, it uses the screen size at the time the component is created.
-		texRect = new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10));
+		texRect = new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10);
 		initLoad = true;
 	}
 
@@ -131,7 +131,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 		{
 			// The first screen shows the two terrain buttons. Picking one clears initLoad and sets
 			// option, which switches to the car buttons on the next OnGUI pass.
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Hilly Terrain"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Hilly Terrain"))
 			{
 				initLoad = false;
 				option = 1;
@@ -140,7 +140,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 		}
 		if (!initLoad && option == 1)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Contessa"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Contessa"))
 			{
 				// Only one playClicked flag is kept set, so Update polls and shows progress for
 				// the chosen level alone.
@@ -160,7 +160,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 				}
 				if (loadNow4) UnityEngine.Application.LoadLevel(4);
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), (float)(UnityEngine.Screen.height * 4 / 10), (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Rocket"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 4 / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Rocket"))
 			{
 				playClicked5 = true;
 				playClicked7 = false;
@@ -179,7 +179,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 		}
 		if (!initLoad && option == 2)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Contessa"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Contessa"))
 			{
 				playClicked6 = true;
 				playClicked7 = false;
@@ -195,7 +195,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 				}
 				if (loadNow6) UnityEngine.Application.LoadLevel(6);
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), (float)(UnityEngine.Screen.height * 4 / 10), (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Rocket"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 4 / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Rocket"))
 			{
 				playClicked7 = true;
 				playClicked6 = false;
@@ -216,7 +216,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 		// already been handled using the old state.
 		if (initLoad)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), (float)(UnityEngine.Screen.height * 4 / 10), (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Inside City"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 4 / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Inside City"))
 			{
 				initLoad = false;
 				option = 2;
@@ -230,7 +230,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void InitStyles()
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)currentStyle, (object)null))
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(currentStyle, null))
 		{
 			currentStyle = new UnityEngine.GUIStyle(UnityEngine.GUI.skin.box);
 			currentStyle.normal.background = MakeTex(2, 2, new UnityEngine.Color(0.25f, 1f, 0.75f, 0.5f));
@@ -245,7 +245,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Color[] a = new UnityEngine.Color[width * height];
 		int i = 0;
-		while (i < ((System.Array)a).Length)
+		while (i < a.Length)
 		{
 			a[i] = col;
 			i++;

@@ -63,14 +63,14 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 
 	public chooseScenCar()
 	{
-		texRect = new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10));
+		texRect = new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10);
 		// i holds the size of the cars array, and Start fills exactly three slots.
 		i = 3;
 		initLoad = true;
 		// showPos is a local position in front of the camera. outPos moves a car far off-screen to
 		// hide it.
-		showPos = new UnityEngine.Vector3((float)0, (float)(-2), (float)17);
-		outPos = new UnityEngine.Vector3((float)1000, (float)1000, (float)1000);
+		showPos = new UnityEngine.Vector3(0, -2, 17);
+		outPos = new UnityEngine.Vector3(1000, 1000, 1000);
 	}
 
 	public virtual void Start()
@@ -152,38 +152,38 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 	{
 		if (initLoad)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), UnityEngine.Screen.height * 2.5f / 10, (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Hilly Terrain"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 2.5f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Hilly Terrain"))
 			{
 				initLoad = false;
 				option = 1;
 				text2.text = "Difficulty";
 				// Hilly always shows car 0, regardless of carNUm.
 				cars[0].transform.localPosition = showPos;
-				cars[0].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+				cars[0].transform.localEulerAngles = new UnityEngine.Vector3(0, 0, 0);
 			}
 		}
 		if (!initLoad && option == 1)
 		{
 			// The button is hidden when carNUm is 0, so carNUm - 1 never drops below 0.
-			if (carNUm > 0 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 2.7f / 10, (float)(UnityEngine.Screen.height * 7 / 10), UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Prev"))
+			if (carNUm > 0 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 2.7f / 10, UnityEngine.Screen.height * 7 / 10, UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Prev"))
 			{
 				// The car being hidden is moved with a world position, while the car being shown
 				// is placed with a local position.
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm - 1].transform.localPosition = showPos;
-				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3(0, 90, 0);
 				carNUm--;
 			}
 			// The button is hidden at the last index, so carNUm + 1 stays within 0 to i-1. For
 			// example, with i at 3 the index can reach 2.
-			if (carNUm < i - 1 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 5.5f / 10, (float)(UnityEngine.Screen.height * 7 / 10), UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Next"))
+			if (carNUm < i - 1 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 5.5f / 10, UnityEngine.Screen.height * 7 / 10, UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Next"))
 			{
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm + 1].transform.localPosition = showPos;
-				cars[carNUm + 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm + 1].transform.localEulerAngles = new UnityEngine.Vector3(0, 90, 0);
 				carNUm++;
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 4 / 10), UnityEngine.Screen.height * 8.15f / 10, (float)(UnityEngine.Screen.width * 2 / 10), UnityEngine.Screen.height * 0.8f / 10), "Play"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 4 / 10, UnityEngine.Screen.height * 8.15f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 0.8f / 10), "Play"))
 			{
 				// Only indices 0 and 1 are mapped to levels, so pressing Play with carNUm at 2
 				// does nothing.
@@ -225,21 +225,21 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 		}
 		if (!initLoad && option == 2)
 		{
-			if (carNUm > 0 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 2.7f / 10, (float)(UnityEngine.Screen.height * 7 / 10), UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Prev"))
+			if (carNUm > 0 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 2.7f / 10, UnityEngine.Screen.height * 7 / 10, UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Prev"))
 			{
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm - 1].transform.localPosition = showPos;
-				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm - 1].transform.localEulerAngles = new UnityEngine.Vector3(0, 90, 0);
 				carNUm--;
 			}
-			if (carNUm < i - 1 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 5.5f / 10, (float)(UnityEngine.Screen.height * 7 / 10), UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Next"))
+			if (carNUm < i - 1 && UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 5.5f / 10, UnityEngine.Screen.height * 7 / 10, UnityEngine.Screen.width * 1.8f / 10, UnityEngine.Screen.height * 0.8f / 10), "Next"))
 			{
 				cars[carNUm].transform.position = outPos;
 				cars[carNUm + 1].transform.localPosition = showPos;
-				cars[carNUm + 1].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)90, (float)0);
+				cars[carNUm + 1].transform.localEulerAngles = new UnityEngine.Vector3(0, 90, 0);
 				carNUm++;
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 4 / 10), UnityEngine.Screen.height * 8.15f / 10, (float)(UnityEngine.Screen.width * 2 / 10), UnityEngine.Screen.height * 0.8f / 10), "Play"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 4 / 10, UnityEngine.Screen.height * 8.15f / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 0.8f / 10), "Play"))
 			{
 				if (carNUm == 0)
 				{
@@ -278,21 +278,21 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 		}
 		if (initLoad)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width * 7 / 10), (float)(UnityEngine.Screen.height * 4 / 10), (float)(UnityEngine.Screen.width * 2 / 10), (float)(UnityEngine.Screen.height * 1 / 10)), "Inside City"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 7 / 10, UnityEngine.Screen.height * 4 / 10, UnityEngine.Screen.width * 2 / 10, UnityEngine.Screen.height * 1 / 10), "Inside City"))
 			{
 				initLoad = false;
 				option = 2;
 				text2.text = "Car";
 				// Unlike Hilly, this shows whichever car carNUm currently points at.
 				cars[carNUm].transform.localPosition = showPos;
-				cars[carNUm].transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+				cars[carNUm].transform.localEulerAngles = new UnityEngine.Vector3(0, 0, 0);
 			}
 		}
 	}
 
 	public virtual void InitStyles()
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)currentStyle, (object)null))
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(currentStyle, null))
 		{
 			currentStyle = new UnityEngine.GUIStyle(UnityEngine.GUI.skin.box);
 			currentStyle.normal.background = MakeTex(2, 2, new UnityEngine.Color(0.25f, 1f, 0.75f, 0.5f));
@@ -304,7 +304,7 @@ public class chooseScenCar : UnityEngine.MonoBehaviour
 		// A size of zero gives an empty pixel array.
 		UnityEngine.Color[] a = new UnityEngine.Color[width * height];
 		int i = 0;
-		while (i < ((System.Array)a).Length)
+		while (i < a.Length)
 		{
 			a[i] = col;
 			i++;
