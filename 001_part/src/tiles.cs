@@ -214,12 +214,10 @@ public class tiles : MonoBehaviour {
 
 	void OnCollisionEnter(Collision co)
 	{
-		int v = co.collider.gameObject.layer;
-		Vector3 vv2 = GetComponent<Rigidbody>().velocity;
-		if(v==20)
+		int layer = co.collider.gameObject.layer;
+		if(layer==20)
 		{
-			vv2 = new Vector3 (0,0,0);
-			GetComponent<Rigidbody>().velocity = vv2;
+			GetComponent<Rigidbody>().velocity = new Vector3 (0,0,0);
 		}
 	}
 

@@ -74,10 +74,8 @@ public class CarStatsP :  MonoBehaviour{
 	public void Update () {
 		xyzzP ();
 
-		Vector3 targetDir;
-		targetDir =activeM.transform.position - transform.position;
-		Vector3 forward;
-		forward = transform.forward;
+		Vector3 targetDir =activeM.transform.position - transform.position;
+		Vector3 forward = transform.forward;
 		// Vector3.AngleBetween returns radians, hence the conversion to degrees.
 		amAngle = Vector3.AngleBetween(targetDir, forward);
 		amAngle *= Mathf.Rad2Deg;
@@ -98,8 +96,7 @@ public class CarStatsP :  MonoBehaviour{
 	/// </summary>
 	public IEnumerator ReachedGoal ()
 	{
-		GameObject res;
-		res = GameObject.Find ("finalResult");
+		GameObject res = GameObject.Find ("finalResult");
 		xx.chal = false;
 		// The player loses if any rival's count has passed lapsSel. Rivals start at -1 or count
 		// from a different point, so lapsSel+1 is used for them.
@@ -107,8 +104,7 @@ public class CarStatsP :  MonoBehaviour{
 			this.rigidbody.drag = 4.25f;
 			res.guiText.text = "You Lost the race";
 			RenderSettings.ambientLight = Color.black;
-			GameObject camMain;
-			camMain = GameObject.Find ("MainCamera");
+			GameObject camMain = GameObject.Find ("MainCamera");
 			if (camMain) { //if not null, then there is a mainCamera object.
 				camMain.SendMessage ("raceOver");
 			}
@@ -129,16 +125,14 @@ public class CarStatsP :  MonoBehaviour{
 			this.rigidbody.drag = 2;
 		}
 		yield return new WaitForSeconds(2.95f);
-		GameObject mT = null;
-		mT = new GameObject ("axzz");
-		mT.transform.position = new Vector3 (0.50f, 0.8f, 0.50f);
-		mT.AddComponent (typeof(GUIText));
-		mT.guiText.fontSize = 27;
-		mT.guiText.anchor = TextAnchor.MiddleCenter;
-		mT.guiText.alignment = TextAlignment.Center;
-		mT.guiText.text = "Time taken by you " + Mathf.RoundToInt(Time.timeSinceLevelLoad - ((starrt7wt)countDobj.GetComponent(typeof(starrt7wt))).raceStrtTime) + " Seconds";
-		persistj persist;
-		persist = (persistj)GameObject.Find ("dontdestroy").GetComponent(typeof(persistj));
+		GameObject timeText = new GameObject ("axzz");
+		timeText.transform.position = new Vector3 (0.50f, 0.8f, 0.50f);
+		timeText.AddComponent (typeof(GUIText));
+		timeText.guiText.fontSize = 27;
+		timeText.guiText.anchor = TextAnchor.MiddleCenter;
+		timeText.guiText.alignment = TextAlignment.Center;
+		timeText.guiText.text = "Time taken by you " + Mathf.RoundToInt(Time.timeSinceLevelLoad - ((starrt7wt)countDobj.GetComponent(typeof(starrt7wt))).raceStrtTime) + " Seconds";
+		persistj persist = (persistj)GameObject.Find ("dontdestroy").GetComponent(typeof(persistj));
 		// Stores the whole-second race time and the current level index for the persistent object.
 		persist.carPTime = Mathf.RoundToInt(Time.timeSinceLevelLoad - ((starrt7wt)countDobj.GetComponent(typeof(starrt7wt))).raceStrtTime);
 		persist.lastLev = Application.loadedLevel;

@@ -25,42 +25,31 @@ public class fireScriptOther : MonoBehaviour
 
     public virtual void Update()
     {
-        Vector3 looker = target.transform.position;
-        transform.position = looker;
+        transform.position = target.transform.position;
         // toFire is cleared on a fire frame and set again on the next frame, so holding the key
         // fires every other frame.
         if (Input.GetKey("f") && toFire)
         {
             toFire = false;
-            GameObject obj;
-            obj = null;
-            obj = (GameObject)Instantiate(bulletSource);
+            GameObject obj = (GameObject)Instantiate(bulletSource);
             obj.transform.position = bulletSource.transform.position;
             obj.transform.localEulerAngles = transform.eulerAngles;
-            float temp390;
-            float x3h;
-            x3h = obj.transform.localEulerAngles.x;
-            Vector3 vec3h;
-            vec3h = new Vector3 ();
-            vec3h = obj.transform.localScale;
+            float pitch = obj.transform.localEulerAngles.x;
+            Vector3 baseScale = obj.transform.localScale;
             Vector3 scale;
             // Scales the copy 4.5 by 5 by 4.5 times its original size.
-            temp390 = vec3h.x * 4.5f;
             scale = obj.transform.localScale;
-            scale.x = temp390;
+            scale.x = baseScale.x * 4.5f;
             obj.transform.localScale = scale;
-            temp390 = vec3h.y * 5f;
             scale = obj.transform.localScale;
-            scale.y = temp390;
+            scale.y = baseScale.y * 5f;
             obj.transform.localScale = scale;
-            temp390 = vec3h.z * 4.5f;
             scale = obj.transform.localScale;
-            scale.z = temp390;
+            scale.z = baseScale.z * 4.5f;
             obj.transform.localScale = scale;
             // Tilts the bullet about 90 degrees from its inherited pitch.
-            temp390 = 90 - x3h + 1;
             Vector3 angles = obj.transform.localEulerAngles;
-            angles.x = temp390;
+            angles.x = 90 - pitch + 1;
             obj.transform.localEulerAngles = angles;
             obj.AddComponent<Rigidbody>();
             (obj.GetComponent("Rigidbody") as Rigidbody).mass = 2.6f;

@@ -196,9 +196,8 @@ public class hawaiJ : MonoBehaviour {
 		EU.y = clampedY;
 		transform.position = EU;
 		if (transform.position.y <= initPos.y && transform.eulerAngles.x > 0 && transform.eulerAngles.x < 90){
-			float clampedXrot = 0;
 			Vector3 EURot = transform.eulerAngles;
-			EURot.x=clampedXrot;
+			EURot.x=0;
 			transform.eulerAngles = EURot;
 		}
 	}

@@ -62,7 +62,7 @@ public class moster14_3 : MonoBehaviour
         relativeTarget = transform.InverseTransformPoint(target);
         targetAngleL = Mathf.Atan2(relativeTarget.x, relativeTarget.z);
         targetAngleL *= Mathf.Rad2Deg;
-        targetAngleL = Mathf.Clamp(targetAngleL, 0f - steerMaxAngle, steerMaxAngle);
+        targetAngleL = Mathf.Clamp(targetAngleL, -steerMaxAngle, steerMaxAngle);
         frontLeftWheel.localEulerAngles = new Vector3(0f, targetAngleL, 0f);
         frontRightWheel.localEulerAngles = new Vector3(0f, targetAngleL, 0f);
         // Drag resets to low each step and rises to 2 only when turning over 15 degrees above
@@ -121,10 +121,8 @@ public class moster14_3 : MonoBehaviour
     /// </summary>
     public virtual void OnCollisionStay(Collision collision)
     {
-        ContactPoint[] contacts = collision.contacts;
-        for (int i = 0; i < contacts.Length; i++)
+        foreach (ContactPoint contactPoint in collision.contacts)
         {
-            ContactPoint contactPoint = contacts[i];
             if (contactPoint.thisCollider.transform == frontLeftWheel)
             {
                 hasWheelContact = true;

@@ -43,9 +43,8 @@ public class speedoMeter : MonoBehaviour {
 		s = Mathf.Sqrt(r.velocity.sqrMagnitude);
 
 		// Height grows one pixel per 0.65 speed units; at 13 units/s the bar is initScale + 20.
-		float  sadd = initScale+ s/.65f;
 		Rect temprect = meter.guiTexture.pixelInset;
-		temprect.height =sadd;
+		temprect.height =initScale+ s/.65f;
 
 		meter.guiTexture.pixelInset = temprect;
 

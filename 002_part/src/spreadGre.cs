@@ -14,37 +14,29 @@ public class spreadGre : MonoBehaviour {
 	public void Update () {
 		// Spawns one clone on every frame that "g" is held.
 		if(Input.GetKey("g")){
-		Vector3 tempV;
-		tempV = source.transform.position;
-		GameObject clone = null;
-		clone = Instantiate(source) as GameObject;
+		GameObject clone = Instantiate(source) as GameObject;
 		clone.transform.position = source.transform.position;
 		clone.transform.localEulerAngles = transform.eulerAngles;
-		var yTemp  = clone.transform.localEulerAngles.x;
+		var pitch  = clone.transform.localEulerAngles.x;
 		
 		
-		Vector3 nmu;
-		nmu = clone.transform.localScale;
+		Vector3 baseScale = clone.transform.localScale;
 		// The clone is scaled about 40.5 by 50 by 40.5 times the source's scale.
-		var zonTemp=nmu.x * 40.5f;
 		var n = clone.transform.localScale;
-		n.x =  zonTemp;
+		n.x =  baseScale.x * 40.5f;
 		clone.transform.localScale =  n;
 		
-		zonTemp = nmu.y *50;
 		n = clone.transform.localScale;
-		n.y =  zonTemp;
+		n.y =  baseScale.y *50;
 		clone.transform.localScale =  n;
 		
-		zonTemp = nmu.z*40.5f;
 		n = clone.transform.localScale;
-		n.z =  zonTemp;
+		n.z =  baseScale.z*40.5f;
 		clone.transform.localScale =  n;
 		
 		// Tilts the clone to 90 minus the source's x angle, plus 0.25 degrees.
-		zonTemp = (90-yTemp) +0.25f;
 		n = clone.transform.localEulerAngles;
-		n.x =  zonTemp;
+		n.x =  (90-pitch) +0.25f;
 		clone.transform.localEulerAngles =  n;
 		clone.rigidbody.mass = 3;
 		clone.rigidbody.drag = 0;

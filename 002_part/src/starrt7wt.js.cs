@@ -174,9 +174,8 @@ InitStyles();
     // Restart the current level.
     if(GUI.Button(new Rect((Screen.width*0.7f/25),(Screen.height*23)/25,(Screen.width*2.5f/25),(Screen.height*1.4f)/25),"Restart"))
     {
-    int a = Application.loadedLevel;
     Time.timeScale = 1;
-    Application.LoadLevel(a);
+    Application.LoadLevel(Application.loadedLevel);
     }
  
     // Make the second button.

@@ -33,11 +33,8 @@ else
 {
 // At a scale of 1 or more, the width collapses to 0, and the bar then restarts from the speed
 // formula.
-int j= 0;
-Vector3 q;
-
-q = this.guiTexture.transform.localScale;
-q.x =j;
+Vector3 q = this.guiTexture.transform.localScale;
+q.x =0;
 this.guiTexture.transform.localScale = q;
 }
 }
