@@ -36,7 +36,7 @@ public class starrt : MonoBehaviour {
 	private CarStats cs2;
 	
 	private carStatsS csS;
-	private GUIStyle currentStyl;
+	private GUIStyle currentStyle;
 
 	public void Awake (){
 	RenderSettings.ambientLight = Color.grey;
@@ -117,14 +117,14 @@ public class starrt : MonoBehaviour {
 	public void InitStyles()
     {
         // Made once and cached, so a texture is not created on every OnGUI call.
-        if( currentStyl == null )
+        if( currentStyle == null )
         {		
-            currentStyl = new GUIStyle( GUI.skin.box );
-		currentStyl.normal.background = MakeTe( 2, 2, new Color( 0.25f, 1.0f, 0.75f, 0.5f ) );
+            currentStyle = new GUIStyle( GUI.skin.box );
+		currentStyle.normal.background = MakeTex( 2, 2, new Color( 0.25f, 1.0f, 0.75f, 0.5f ) );
         }
     }
 
-	public Texture2D MakeTe( int width, int height, Color col )
+	public Texture2D MakeTex( int width, int height, Color col )
     {
         // Builds a width×height texture filled with a single colour.
         var pix = new Color[width * height];

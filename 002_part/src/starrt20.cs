@@ -89,12 +89,12 @@ yield return new WaitForSeconds(Time.deltaTime);
 if(countDcam == null)
 {
 boolVar = true;
-StartCoroutine(ab());
+StartCoroutine(RunCountdown());
 }
 
 }
 
-public virtual System.Collections.IEnumerator ab()
+public virtual System.Collections.IEnumerator RunCountdown()
 
 { 
 AI2 = GameObject.Find("car2");
@@ -217,14 +217,14 @@ InitStyles();
 		
 }
 
-GUIStyle currentStyl ;
+GUIStyle currentStyle ;
 public virtual void InitStyles()
 {
 // The style and its texture are built only once; OnGUI runs several times per frame.
-if(currentStyl == null)
+if(currentStyle == null)
 {
-	currentStyl = new GUIStyle(GUI.skin.box);
-	currentStyl.normal.background = MakeTe(2,2,new Color(0.25f,1.0f,0.75f,0.5f));
+	currentStyle = new GUIStyle(GUI.skin.box);
+	currentStyle.normal.background = MakeTex(2,2,new Color(0.25f,1.0f,0.75f,0.5f));
     
 }
 
@@ -235,7 +235,7 @@ if(currentStyl == null)
 /// <summary>
 /// Fills a width x height texture with one colour, e.g. 2 x 2 gives 4 pixels.
 /// </summary>
-public virtual Texture2D MakeTe(int width, int height, Color col)
+public virtual Texture2D MakeTex(int width, int height, Color col)
 {
 	Color[] pix = new Color[width * height];
         for (int i = 0; i < pix.Length; i++)

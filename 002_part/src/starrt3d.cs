@@ -47,7 +47,7 @@ public class starrt3d : MonoBehaviour
         // at once without waiting on a camera.
         imagegui2.guiTexture.active = false;
         imagegui3.guiTexture.enabled = false;
-        StartCoroutine(ab());
+        StartCoroutine(RunCountdown());
 
     }
 
@@ -59,7 +59,7 @@ public class starrt3d : MonoBehaviour
     /// The 3-2-1-Go text is drawn on threeDText, and forces are saved and zeroed inside this
     /// coroutine.
     /// </summary>
-    public virtual System.Collections.IEnumerator ab()
+    public virtual System.Collections.IEnumerator RunCountdown()
 
     {
         AI2 = GameObject.Find("car2");
@@ -176,20 +176,20 @@ public class starrt3d : MonoBehaviour
     }
 
 
-    GUIStyle currentStyl;
+    GUIStyle currentStyle;
     public virtual void InitStyles()
     {
-        if (currentStyl == null)
+        if (currentStyle == null)
         {
-            currentStyl = new GUIStyle(GUI.skin.box);
-            currentStyl.normal.background = MakeTe(2, 2, new Color(0.25f, 1.0f, 0.75f, 0.5f));
+            currentStyle = new GUIStyle(GUI.skin.box);
+            currentStyle.normal.background = MakeTex(2, 2, new Color(0.25f, 1.0f, 0.75f, 0.5f));
 
         }
     }
 
 
 
-    public virtual Texture2D MakeTe(int width, int height, Color col)
+    public virtual Texture2D MakeTex(int width, int height, Color col)
     {
         Color[] pix = new Color[width * height];
         for (int i = 0; i < pix.Length; i++)

@@ -54,7 +54,7 @@ CarStats cs2;
 carStatsS csS;
 
 /// <summary>
-/// Saves each car's wheelForce before zeroing it, so ab can restore the real values later.
+/// Saves each car's wheelForce before zeroing it, so RunCountdown can restore the real values later.
 /// </summary>
 public virtual System.Collections.IEnumerator Start()
 {
@@ -80,11 +80,11 @@ yield return new WaitForSeconds(Time.deltaTime);
 if(countDcam == null)
 {
 boolVar = true;
-StartCoroutine(ab());
+StartCoroutine(RunCountdown());
 }
 }
 
-public virtual System.Collections.IEnumerator ab()
+public virtual System.Collections.IEnumerator RunCountdown()
 
 { 
 AI2 = GameObject.Find("car2");
@@ -208,13 +208,13 @@ InitStyles();
 }
 
 
-GUIStyle currentStyl ;
+GUIStyle currentStyle ;
 public virtual void InitStyles()
 {
-if(currentStyl == null)
+if(currentStyle == null)
 {
-	currentStyl = new GUIStyle(GUI.skin.box);
-	currentStyl.normal.background = MakeTe(2,2,new Color(0.25f,1.0f,0.75f,0.5f));
+	currentStyle = new GUIStyle(GUI.skin.box);
+	currentStyle.normal.background = MakeTex(2,2,new Color(0.25f,1.0f,0.75f,0.5f));
     
 }
 
@@ -222,7 +222,7 @@ if(currentStyl == null)
 
 
 
-public virtual Texture2D MakeTe(int width, int height, Color col)
+public virtual Texture2D MakeTex(int width, int height, Color col)
 {
 	Color[] pix = new Color[width * height];
         for (int i = 0; i < pix.Length; i++)
