@@ -252,7 +252,7 @@ public  void Update () {
 	velo=Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
 	mTrans=transform;
 	checkY();
-	xyzzP();
+	countLaps();
 
 
 fairPlay=activeWaP.fairPlayAllowed;
@@ -281,7 +281,7 @@ awpcS=((calculateAwpc)playerCarObj.GetComponent(typeof(calculateAwpc))).awpcS;
 	else {checkSped=0;}
 	
 // comparison with x's speed CODE ENDS
-xyz2();
+advanceWaypoint();
 
 keepTrackofPOs();
 
@@ -385,13 +385,13 @@ UpdateWithTargetPosition (targetPosition);
 
 }
 
-public   void xyz2 (){
+public   void advanceWaypoint (){
 // Switches target once within startSteerDist so the car turns before reaching the waypoint.
 if(!(Vector3.Distance(mTrans.position,activeWaP.transform.position)>=startSteerDist))
 activeWaP=activeWaP.next;
 }
 
-public   void xyzzP ()
+public   void countLaps ()
 {
 if(!(mTrans.InverseTransformPoint(mile.transform.position).z>=0))
 {

@@ -25,7 +25,7 @@ public class CarStats : MonoBehaviour {
 		countDobj =  GameObject. Find("CountD");
 	}
 	
-	public virtual void  xyzzP (){
+	public virtual void  countLaps (){
 		
 		if( transform.InverseTransformPoint(mile.transform.position).z< 0 ){
 		

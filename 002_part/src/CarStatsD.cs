@@ -33,7 +33,7 @@ public class CarStatsD : MonoBehaviour {
 
 
 	}
-	public void xyzzP (){
+	public void countLaps (){
 		// Counts a lap when the mile milestone is ahead of or beside the car and the next
 		// milestone is level or behind it. It also requires activeWayPoint to equal waP.start,
 		// while Start sets it to waP.start.next.

@@ -72,7 +72,7 @@ public class CarStatsP :  MonoBehaviour{
 		{
 		}
 	public void Update () {
-		xyzzP ();
+		countLaps ();
 
 		Vector3 targetDir =activeM.transform.position - transform.position;
 		Vector3 forward = transform.forward;
@@ -143,7 +143,7 @@ public class CarStatsP :  MonoBehaviour{
 	public void myPosition ()
 	{
 	}
-	public void xyzzP()
+	public void countLaps()
 	{
 		// A milestone counts as passed when it is ahead of or beside the car, the next one is
 		// level or behind, and it lies within a seventh of the gap between the two.

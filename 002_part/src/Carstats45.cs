@@ -29,7 +29,7 @@ public class Carstats45 : MonoBehaviour {
 		}
 
 	}
-	public void xyzzP (){
+	public void countLaps (){
 		if (transform.InverseTransformPoint (mile.transform.position).z >= 0 ) {
 			if (transform.InverseTransformPoint (mile.nextMileStone.transform.position).z <= 0 ) {
 				if ((activeWayPoint == waP.start)) {

@@ -89,7 +89,7 @@ dAwpc5=don.disPosWap;
 public void Update()
 {
 even2=!even2;
-xyzznew2();
+countPassedWaypoint();
 yourPosition2();
 stabiliseCar();
 
@@ -103,7 +103,7 @@ stabiliseCar();
 /// Advances only when the active waypoint is behind, the next one ahead and the previous one
 /// behind, so a car reversing past a waypoint does not count it.
 /// </summary>
-public void  xyzznew2 (){
+public void  countPassedWaypoint (){
 
 if(!( myTrans.InverseTransformPoint(activeWaPCalc.transform.position).z >0   ))
 {
@@ -246,7 +246,7 @@ counterPos=1;
 
 }
 
-public  void xyzz(){
+public  void advanceWaypoint(){
 
 // Advances when within 62 units, with no check that the waypoint is ahead.
 if(!(Vector3.Distance(transform.position,activeWaPCalc.transform.position)>=62))

@@ -144,7 +144,7 @@ public class car45Sc : MonoBehaviour {
 	void Update() {
 		velo = Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
 		checkY();
-		xyzzP();
+		countLaps();
 
 		// Speed penalty grows with speed; at velo 50 it is (50-29)/(19-5) = 1.5, at 150 it is
 		// 125/6 ≈ 20.8. The divisor reaches zero at velo 210.
@@ -164,7 +164,7 @@ public class car45Sc : MonoBehaviour {
 			 awpcS = ((calculateAwpc)playerCarObj.GetComponent(typeof(calculateAwpc))).awpcS;
 		}
 		
-		xyzz();
+		advanceWaypoint();
 		keepTrackofPOs();
 		
 		// Every 20 position waypoints the player leads adds 1 to disFac; the clamp keeps it
@@ -222,7 +222,7 @@ public class car45Sc : MonoBehaviour {
 		
 		
 	}
-	public void xyzz(){
+	public void advanceWaypoint(){
 		// Switches to the next waypoint within 80 units; reaching waP.start again counts a lap in
 		// lapW.
 		if (Vector3.Distance(transform.position, activeWaP.transform.position) < 80){
@@ -377,7 +377,7 @@ public class car45Sc : MonoBehaviour {
 		
 	}
 	
-	public void xyzzP(){
+	public void countLaps(){
 		if(transform.InverseTransformPoint(mile.transform.position).z < 0){
 			if(transform.InverseTransformPoint(mile.nextMileStone.transform.position).z > 0){
 				// A lap counts only as the car passes the milestone while lapWap is still back at

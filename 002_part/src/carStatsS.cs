@@ -49,13 +49,13 @@ public class carStatsS : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Overwrites any count made by xyzzP, so xs.lapss is the value that decides when the race
+		// Overwrites any count made by countLaps, so xs.lapss is the value that decides when the race
 		// is finished.
 		lap = xs.lapss;
 		if (lap == lapsSel) ReachedGoal();
 	}
 
-	public virtual void xyzzP()
+	public virtual void countLaps()
 	{
 		// A negative local z means the milestone is behind the car; the next milestone must then
 		// be ahead of it for the crossing to count.

@@ -173,7 +173,7 @@ public class donSc : MonoBehaviour
     public virtual void Update()
     {
         checkY();
-        xyzzP();
+        countLaps();
         velo = Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
         throttle = velo / topSpeed * 0.95f;
         if (!(velo <= 100f))
@@ -203,7 +203,7 @@ public class donSc : MonoBehaviour
         {
             awpcS = playerCarObj.GetComponent<calculateAwpc>().awpcS;
         }
-        xyzz();
+        advanceWaypoint();
         keepTrackofPOs();
         // Each waypoint the player leads by adds 0.05, and the result is clamped to 1 to 1.25. A
         // lead of 5 or more waypoints gives the full 1.25.
@@ -294,7 +294,7 @@ public class donSc : MonoBehaviour
         return;
     }
 
-    public virtual void xyzz()
+    public virtual void advanceWaypoint()
     {
         // Advances to the next waypoint within 80 units. Reaching waP.start again counts a lap on
         // lapW.
@@ -496,7 +496,7 @@ public class donSc : MonoBehaviour
         return;
     }
 
-    public virtual void xyzzP()
+    public virtual void countLaps()
     {
         // A lap only counts when the car has passed the milestone, the next milestone is still
         // ahead, and the passed lap waypoint is lapwapInit.

@@ -190,7 +190,7 @@ public class greenCar : MonoBehaviour
 
 		if (playerCarObj.GetComponent<calculateAwpc>() != null)
 			awpcS = playerCarObj.GetComponent<calculateAwpc>().awpcS;
-		xyzz ();
+		advanceWaypoint ();
 		keepTrackofPOs ();
 
 
@@ -260,7 +260,7 @@ public class greenCar : MonoBehaviour
 
 	}
 
-	public virtual void xyzz (){
+	public virtual void advanceWaypoint (){
 		// The waypoint advances once the car is within 80 units of it. Wrapping back to waP.start
 		// counts one lap.
 		if (Vector3.Distance (mTransform.position, activeWaP.transform.position) < 80) {

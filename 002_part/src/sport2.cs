@@ -198,7 +198,7 @@ public class sport2 : MonoBehaviour {
 	checkY();
 
 
-			xyzzP();	 
+			countLaps();	 
 
 	// At 50 units/s checkSped is 18/13 ≈ 1.38; at 120 it is 91/11 ≈ 8.3; at 34 or below it is 0.
 	if(velo>100)
@@ -223,7 +223,7 @@ public class sport2 : MonoBehaviour {
 	if((playerCarObj.GetComponent(typeof(calculateAwpc))) !=null)
 		awpcS = ((calculateAwpc)((playerCarObj.GetComponent(typeof(calculateAwpc))))).awpcS;
 	
-	xyzz();//managin waypoints
+	advanceWaypoint();//managin waypoints
 	keepTrackofPOs();
 
 	
@@ -304,7 +304,7 @@ public class sport2 : MonoBehaviour {
 	
 	}
 
-	public virtual void xyzz(){
+	public virtual void advanceWaypoint(){
 	// Passing waP.start increments lapW.lap, but sport2stats overwrites lap with lapss every
 	// frame.
 	if(Vector3.Distance(mTransform.position, activeWaP.transform.position)<80){
@@ -521,7 +521,7 @@ public class sport2 : MonoBehaviour {
 	/// lapss rises when the milestone is behind, the next one is ahead, and lapWap is behind while
 	/// still at lapwapInit.
 	/// </summary>
-	public virtual void xyzzP(){
+	public virtual void countLaps(){
 	if(transform.InverseTransformPoint( mile.transform.position ).z < 0){	
 		
 		if(transform.InverseTransformPoint( mile.nextMileStone.transform.position ).z>0 )

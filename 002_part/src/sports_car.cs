@@ -182,7 +182,7 @@ public class sports_car : MonoBehaviour {
 
 		checkY();
 
-		xyzzP();
+		countLaps();
 
 	if(velo>90){
 	// Speed penalty taken off wheelForce. At velo 100 this is 77/9.5, about 8.1. The divisor
@@ -205,7 +205,7 @@ public class sports_car : MonoBehaviour {
 		awpcP =  playerCarObj.GetComponent(typeof(calculateAwpc)) as calculateAwpc;
 		if(awpcP!=null)
 		awpcS = awpcP.awpcS; 
-		xyzz();
+		advanceWaypoint();
 		keepTrackofPOs();
 		// disFac rises 0.05 for each waypoint the player leads by, and is clamped to 1..1.35. A
 		// lead of 7 or more gives the maximum. A trailing player gives 1.
@@ -276,7 +276,7 @@ public class sports_car : MonoBehaviour {
 	/// <summary>
 	/// Moves to the next waypoint once within 75 units. Wrapping back to waP.start counts a lap.
 	/// </summary>
-	public void xyzz(){
+	public void advanceWaypoint(){
 	if( Vector3.Distance(transform.position, activeWaP.transform.position)<75){
 	activeWaP = activeWaP.next;
 	if(activeWaP == waP.start)
@@ -478,7 +478,7 @@ public class sports_car : MonoBehaviour {
 	/// Adds a lap when the milestone is passed while lapWap is still its starting waypoint and also
 	/// behind. lapWap then moves on whenever it falls behind.
 	/// </summary>
-	public void xyzzP(){
+	public void countLaps(){
 		if(transform.InverseTransformPoint(mile.transform.position).z < 0){
 		if(transform.InverseTransformPoint(mile.nextMileStone.transform.position).z > 0){
 		if(transform.InverseTransformPoint(lapWap.transform.position).z < 0 && lapWap == lapwapInit)
