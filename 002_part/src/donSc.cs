@@ -359,21 +359,17 @@ public class donSc : MonoBehaviour
     public virtual void FlipCar2()
     {
         boost = 0;
-        float temp;
         Vector3 pos;
         // Places the car at the midpoint between positionWap and its previous waypoint, axis by
         // axis.
-        temp = (positionWap.transform.position.x + positionWap.prev.transform.position.x) / 2f;
         pos = mTransform.position;
-        pos.x = temp;
+        pos.x = (positionWap.transform.position.x + positionWap.prev.transform.position.x) / 2f;
         mTransform.position = pos;
-        temp = (positionWap.transform.position.z + positionWap.prev.transform.position.z) / 2f;
         pos = mTransform.position;
-        pos.z = temp;
+        pos.z = (positionWap.transform.position.z + positionWap.prev.transform.position.z) / 2f;
         mTransform.position = pos;
-        temp = (positionWap.transform.position.y + positionWap.prev.transform.position.y) / 2f;
         pos = mTransform.position;
-        pos.y = temp;
+        pos.y = (positionWap.transform.position.y + positionWap.prev.transform.position.y) / 2f;
         mTransform.position = pos;
         mTransform.LookAt(activeWaP.next.transform);
         rigidbody.velocity = Vector3.zero;
@@ -465,15 +461,12 @@ public class donSc : MonoBehaviour
         {
             rigidbody.angularVelocity = Vector3.zero;
             mTransform.localEulerAngles = new Vector3 (0,0,0);
-            float temp;
             Vector3 pos;
-            temp = (positionWap.transform.position.x + positionWap.prev.transform.position.x) / 2f;
             pos = transform.position;
-            pos.x = temp;
+            pos.x = (positionWap.transform.position.x + positionWap.prev.transform.position.x) / 2f;
             transform.position = pos;
-            temp = (positionWap.transform.position.z + positionWap.prev.transform.position.z) / 2f;
             pos = transform.position;
-            pos.z = temp;
+            pos.z = (positionWap.transform.position.z + positionWap.prev.transform.position.z) / 2f;
             transform.position = pos;
             transform.LookAt(positionWap.next.transform);
         }
