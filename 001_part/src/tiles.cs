@@ -26,7 +26,7 @@ public class tiles : MonoBehaviour {
 	public GameObject conti,BackWallObject;
 	public bool oneshotB;
 	public AudioSource Speaker;
-	private AudioClip aclp;
+	private AudioClip hitClip;
 	public GameObject PlaceholderObject;
 	public bool spawnnewtiles, timrover;
 	private GameObject oo;
@@ -55,7 +55,7 @@ public class tiles : MonoBehaviour {
 		howmanylayers = 0;
 		multiply = 1.03f;
 		multiplyInit = multiply;
-		aclp = Speaker.clip;
+		hitClip = Speaker.clip;
 		TimeLimit = 20;
 		timr = 0;
 		spScalex = Paddle.transform.localScale.x;
@@ -73,8 +73,8 @@ public class tiles : MonoBehaviour {
 		initpos = transform.position;
 		totaltiles = 0;
 		// The first extra life comes at 25 points and then every 45 after it: 25, 70, 115.
-		lastLivScore = 25;
-		inc = 45;
+		nextLifeScore = 25;
+		lifeScoreStep = 45;
 		gamecont = GameObject.Find("gamecontrollerobject");
 		TimerText.transform.position = new Vector3(0.5f,0.85f,0);
 		PaddleX= Paddle.transform.position.x;
@@ -83,7 +83,7 @@ public class tiles : MonoBehaviour {
 			if(t.gameObject.layer == 9)
 				totaltiles ++;
 		}
-		gm = GameObject.Find("hitt");
+		racketObject = GameObject.Find("hitt");
 		pausegameplay.transform.parent = Camera.main.transform;
 		pausegameplay.transform.localPosition = new Vector3(0.5f,199f,5f);
 		pausegameplay.AddComponent<GUIText>();
@@ -129,11 +129,11 @@ public class tiles : MonoBehaviour {
 			{
 				AwaitingResume = false;
 				if(UseTouchControl)
-					gm.GetComponent<Touch>().enabled = true;
+					racketObject.GetComponent<Touch>().enabled = true;
 				else
 					TiltControlObject.GetComponent<TiltControl>().enabled = true;
 				gamepaused = false;
-				gm.GetComponent<RacketController>().enabled = true;
+				racketObject.GetComponent<RacketController>().enabled = true;
 				pausegameplay.transform.position = new Vector3(0,1000,10);
 
 			}
@@ -144,13 +144,13 @@ public class tiles : MonoBehaviour {
 
 	void OnTriggerEnter(Collider co) {
 
-		l = co.gameObject.layer;
-		Vector3 vv2 = GetComponent<Rigidbody>().velocity;
-		if(l == 9)
+		hitLayer = co.gameObject.layer;
+		Vector3 velocity = GetComponent<Rigidbody>().velocity;
+		if(hitLayer == 9)
 		{
-		vv2.z = -vv2.z;
-		GetComponent<Rigidbody>().velocity = vv2;
-		Speaker.PlayOneShot(aclp);
+		velocity.z = -velocity.z;
+		GetComponent<Rigidbody>().velocity = velocity;
+		Speaker.PlayOneShot(hitClip);
 		// The brick is moved far away and put on layer 21 rather than destroyed, so it stays in
 		// the back wall's children for the row count below.
 		co.gameObject.transform.position = new Vector3(100000,100000,100000);
@@ -185,8 +185,8 @@ public class tiles : MonoBehaviour {
 	}
 
 	void OnTriggerExit(Collider co){
-		l = co.gameObject.layer;
-		if(l == 19)
+		hitLayer = co.gameObject.layer;
+		if(hitLayer == 19)
 		{
 			gamepaused = true;
 			
@@ -200,14 +200,14 @@ public class tiles : MonoBehaviour {
 				LivesText.guiText.fontSize = 35;
 				LivesText.guiText.text = "You have lost all lives";
 				LivesText.layer = 0;
-				StartCoroutine(MyMethod_end());
+				StartCoroutine(EndGame());
 			}
 
 			else
 			{
 				LivesText.guiText.text = "Lives Left: " + (lives-1);
-				cobntinuegame();
-				StartCoroutine(MyMethod());
+				askToContinue();
+				StartCoroutine(ResetBall());
 			}
 		}
 	}
@@ -221,20 +221,20 @@ public class tiles : MonoBehaviour {
 		}
 	}
 
-	void cobntinuegame()
+	void askToContinue()
 	{
 		AwaitingResume = true;
 		if(UseTouchControl)
-			gm.GetComponent<Touch>().enabled = false;
+			racketObject.GetComponent<Touch>().enabled = false;
 		else
 			TiltControlObject.GetComponent<TiltControl>().enabled = false;
-		gm.GetComponent<RacketController>().enabled = false;
+		racketObject.GetComponent<RacketController>().enabled = false;
 		pausegameplay.transform.localPosition = new Vector3(0.5f,-19.67f,10);
 	}
 
 	void LateUpdate()
 	{
-		if (score >= lastLivScore)
+		if (score >= nextLifeScore)
 			Life();
 		if(timr >= TimeLimit)
 		{
@@ -263,8 +263,8 @@ public class tiles : MonoBehaviour {
 		}
 		// Paddle size follows ball x / 125, clamped to [-0.18, 0.43] × base scale: with base 2 and
 		// x = 50, the scale becomes 2.4.
-		float cg = Mathf.Clamp(thisT.localPosition.x / 125,-spScalex * 0.18f,spScalex * 0.43f);
-		Paddle.transform.localScale = new Vector3(spScalex + cg,spScalex + cg,spScalex);
+		float grow = Mathf.Clamp(thisT.localPosition.x / 125,-spScalex * 0.18f,spScalex * 0.43f);
+		Paddle.transform.localScale = new Vector3(spScalex + grow,spScalex + grow,spScalex);
 		Paddle.transform.position = new Vector3(PaddleX,transform.position.y,transform.position.z);
 	}
 
@@ -272,20 +272,20 @@ public class tiles : MonoBehaviour {
 	{
 		lives += 1;
 		LivesText.guiText.text = "Lives Left: " + (lives-1);
-		lastLivScore +=inc;
+		nextLifeScore +=lifeScoreStep;
 	}
-	IEnumerator MyMethod_end() {
+	IEnumerator EndGame() {
 		yield return new WaitForSeconds(4);
 		Destroy( GameObject.Find("hitt"));
 		Application.LoadLevel(Application.loadedLevel + 1);
 	}
-	IEnumerator MyMethod() {
+	IEnumerator ResetBall() {
 		yield return new WaitForSeconds(2);
 			transform.position = initpos;
 			GetComponent<Rigidbody>().velocity = Vector3.zero;
 			GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 	}
-	IEnumerator MyMethod_won() {
+	IEnumerator ReplayLevel() {
 		yield return new WaitForSeconds(4);
 		Application.LoadLevel(Application.loadedLevel);
 	}
@@ -296,14 +296,14 @@ public class tiles : MonoBehaviour {
 	public Transform[] first;
 	public int iooi;
 	public int BrickRows;
-	int l;
+	int hitLayer;
 	public bool AwaitingResume;
 	public float timr,TimeLimit;
 	public bool lifeI;
 	public bool gamepaused;
 	private GameObject pausegameplay;
-	private GameObject gm;
-	int lastLivScore,inc;
+	private GameObject racketObject;
+	int nextLifeScore,lifeScoreStep;
 
 	void OnDisable()
 	{

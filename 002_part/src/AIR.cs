@@ -13,7 +13,7 @@ public class AIR : MonoBehaviour
 	private float steerMaxAngler = 40; //Steer Max Angle
 	private float dragr;
 	private GameObject wall1;
-	private float steerMin = 0.25f;
+	private float steerStep = 0.25f;
 	private RaycastHit hit;
 	private airW activeAirW;
 	private Vector3 targetPos;
@@ -77,8 +77,8 @@ public class AIR : MonoBehaviour
 				// localEulerAngles.y reads from 0 to 360, so the steer grows by 0.25 degrees per
 				// frame only while the left wheel is under 40.
 				if (frontLeftWheelr.localEulerAngles.y < steerMaxAngler){
-				float newStr = frontLeftWheelr.localEulerAngles.y + steerMin;
-				float newStrR = frontRightWheelr.localEulerAngles.y +steerMin;
+				float newStr = frontLeftWheelr.localEulerAngles.y + steerStep;
+				float newStrR = frontRightWheelr.localEulerAngles.y +steerStep;
 				
 				frontLeftWheelr.localEulerAngles = new Vector3 (0,newStr,0);
 				frontRightWheelr.localEulerAngles = new Vector3 (0,newStrR,0);

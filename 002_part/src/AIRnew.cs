@@ -13,7 +13,7 @@ public class AIRnew : MonoBehaviour
 	private float steerMaxAngler = 40; //Steer Max Angle
 	private float dragr;
 	private GameObject wall1;
-	private float steerMin = 2;
+	private float steerStep = 2;
 
 	//intelligent steering components
 	private RaycastHit hitLTS;
@@ -144,16 +144,16 @@ public class AIRnew : MonoBehaviour
 		}
 		
 	public void findDirection () {
-				// Each call turns both wheels by steerMin * deltaTime, which is 2 degrees per
+				// Each call turns both wheels by steerStep * deltaTime, which is 2 degrees per
 				// second, right for direction 1 and left for -1.
 				if (Mathf.Abs(Mathf.DeltaAngle(0, frontLeftWheelr.localEulerAngles.y)) < steerMaxAngler) // check if car steering angle is less than the max angle
 				if (direction2Turn == 1){
-				frontLeftWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
-				frontRightWheelr.Rotate(Vector3.up*Time.deltaTime*steerMin);
+				frontLeftWheelr.Rotate(Vector3.up*Time.deltaTime*steerStep);
+				frontRightWheelr.Rotate(Vector3.up*Time.deltaTime*steerStep);
 				}
 				else if (direction2Turn == -1){
-				frontLeftWheelr.Rotate(Vector3.down*Time.deltaTime*steerMin);
-				frontRightWheelr.Rotate(Vector3.down*Time.deltaTime*steerMin);
+				frontLeftWheelr.Rotate(Vector3.down*Time.deltaTime*steerStep);
+				frontRightWheelr.Rotate(Vector3.down*Time.deltaTime*steerStep);
 				}
 	}
 	
@@ -187,12 +187,12 @@ public class AIRnew : MonoBehaviour
 			if (collide ==false)rigidbody.AddRelativeForce (Vector3.forward*driveForce);
 			else{
 				if(rigidbody.velocity.magnitude > 1 && rigidbody.velocity.z > -1){
-				float chk;
+				float nearestHit;
 						if( hitLTS.distance <= hitRTS.distance){
-							chk = hitLTS.distance;}
-				else chk = hitRTS.distance;
+							nearestHit = hitLTS.distance;}
+				else nearestHit = hitRTS.distance;
 				// Half of brakeForce (3738), scaled by 1/(1+d) of the nearer wheel hit.
-				rigidbody.AddRelativeForce((Vector3.back*(brakeForce/2))*(1/(1+chk)));}
+				rigidbody.AddRelativeForce((Vector3.back*(brakeForce/2))*(1/(1+nearestHit)));}
 				else rigidbody.velocity = Vector3.zero;
 				}
 	}

@@ -112,9 +112,9 @@ public class car45Sc : MonoBehaviour {
 		targetAngle = Mathf.Clamp(targetAngle, -steerMaxAngle, steerMaxAngle);
 		
 		
-		Quaternion qq = Quaternion.LookRotation(target - transform.position);
-		frontLeftWheel.rotation = Quaternion.Slerp(transform.rotation, qq, Time.deltaTime * rotationDamping);
-		frontRightWheel.rotation = Quaternion.Slerp(transform.rotation, qq, Time.deltaTime * rotationDamping);
+		Quaternion targetRotation = Quaternion.LookRotation(target - transform.position);
+		frontLeftWheel.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotationDamping);
+		frontRightWheel.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotationDamping);
 		
 		
 		if(!raceS){

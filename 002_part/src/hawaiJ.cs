@@ -124,27 +124,26 @@ public class hawaiJ : MonoBehaviour {
 		transform.eulerAngles = EU;
 
 		if (UpDown == 0) {
-			Vector3 temper = transform.eulerAngles;
-			float xer2 = transform.eulerAngles.x;
-			float clampedX;
+			Vector3 before = transform.eulerAngles;
+			float pitch = transform.eulerAngles.x;
+			float levelled;
 
 			// With no pitch input, pitch drifts slowly back toward level. For example, 340 moves
 			// up by about 0.011 per frame, and 20 moves down by about 0.068.
-			if (xer2 > 329) {
-				clampedX = xer2 + xer2 / 30000;
+			if (pitch > 329) {
+				levelled = pitch + pitch / 30000;
 				Vector3 EULER = transform.eulerAngles;
-				EULER.x = clampedX;
+				EULER.x = levelled;
 				transform.eulerAngles = EULER;
-			} else if (xer2 < 30) {
-				clampedX = xer2 - (xer2) / 295;
+			} else if (pitch < 30) {
+				levelled = pitch - (pitch) / 295;
 				Vector3 EULER = transform.eulerAngles;
-				EULER.x = clampedX;
+				EULER.x = levelled;
 				transform.eulerAngles = EULER;
 
 			}
-			float clampedY = temper.y;
 			Vector3 EULE = transform.eulerAngles;
-			EULE.y = clampedY;
+			EULE.y = before.y;
 			transform.eulerAngles = EULE;
 		}
 	}
@@ -164,25 +163,24 @@ public class hawaiJ : MonoBehaviour {
 			transform.eulerAngles = EU;
 		} else if (rRight == false && rLeft == false) {
 			
-			Vector3 temper = transform.eulerAngles;
-			float xer2 = transform.eulerAngles.z;
-			float clampedX;
+			Vector3 before = transform.eulerAngles;
+			float roll = transform.eulerAngles.z;
+			float levelled;
 						// With no roll input, the same slow drift brings the car back toward level
 						// roll.
-						if (xer2 > 315) {
-								clampedX = xer2 + xer2 / 2000;
+						if (roll > 315) {
+								levelled = roll + roll / 2000;
 								Vector3 EULER = transform.eulerAngles;
-								EULER.z = clampedX;
+								EULER.z = levelled;
 								transform.eulerAngles = EULER;
-						} else if (xer2 < 45) {
-								clampedX = xer2 - (360-xer2) / 2000;
+						} else if (roll < 45) {
+								levelled = roll - (360-roll) / 2000;
 								Vector3 EULER = transform.eulerAngles;
-								EULER.z = clampedX;
+								EULER.z = levelled;
 								transform.eulerAngles = EULER;
 						}
-						float clampedY = temper.y;
 						Vector3 EULE = transform.eulerAngles;
-						EULE.y = clampedY;
+						EULE.y = before.y;
 						transform.eulerAngles = EULE;
 				}
 		}
