@@ -368,20 +368,17 @@ public class sport2 : MonoBehaviour {
 	public virtual void FlipCar2(){
 
 		boost = 0;
-		float tempst = (positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
 		Vector3 temp = mTransform.position;
-		temp.x = tempst;
+		temp.x = (positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
 		mTransform.position = temp;
 	
-		tempst = (positionWap.transform.position.z +positionWap.prev.transform.position.z)/2;
 		temp = mTransform.position;
-		temp.z  = tempst;
+		temp.z  = (positionWap.transform.position.z +positionWap.prev.transform.position.z)/2;
 		mTransform.position = temp;
 		
 		
-		tempst = (positionWap.transform.position.y + positionWap.prev.transform.position.y)/2;
 		temp = mTransform.position;
-		temp.y = tempst;
+		temp.y = (positionWap.transform.position.y + positionWap.prev.transform.position.y)/2;
 		mTransform.position = temp;
 	
 		mTransform.LookAt(activeWaP.next.transform);
@@ -437,14 +434,12 @@ public class sport2 : MonoBehaviour {
 		
 	
 	
-		float tempst = activeWaP.transform.position.x;
 		Vector3 temp = mTransform.position;
-		temp.x = tempst;
+		temp.x = activeWaP.transform.position.x;
 		mTransform.position = temp;
 	
-		tempst = activeWaP.transform.position.z;
 		temp = mTransform.position;
-		temp.z  = tempst;
+		temp.z  = activeWaP.transform.position.z;
 		mTransform.position = temp;
 	
 	
@@ -484,14 +479,12 @@ public class sport2 : MonoBehaviour {
 
 			rigidbody.angularVelocity = Vector3.zero;
 			mTransform.localEulerAngles = new Vector3(0,0 ,0);
-			float tempst = (positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
 		Vector3 temp = transform.position;
-		temp.x = tempst;
+		temp.x = (positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
 		transform.position = temp;
 	
-		tempst = (positionWap.transform.position.z +positionWap.prev.transform.position.z)/2;
 		temp = transform.position;
-		temp.z  = tempst;
+		temp.z  = (positionWap.transform.position.z +positionWap.prev.transform.position.z)/2;
 		transform.position = temp;
 			
 			transform.LookAt(positionWap.next.transform);
