@@ -38,7 +38,7 @@ public class carStatsG : UnityEngine.MonoBehaviour
 	{
 		activeWayPoint = waP.start.next;
 		myPos = UnityEngine.GameObject.Find("positD");
-		myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(lap, "/"), lapsSel);
+		myPos.guiText.text = lap + "/" + lapsSel;
 		mile = UnityEngine.GameObject.Find("mileLast");
 	}
 
@@ -60,7 +60,7 @@ public class carStatsG : UnityEngine.MonoBehaviour
 			if (activeWayPoint == waP.start)
 			{
 				lap++;
-				myPos.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(lap, "/"), lapsSel);
+				myPos.guiText.text = lap + "/" + lapsSel;
 				if (lap == lapsSel) ReachedGoal();
 			}
 			activeWayPoint = activeWayPoint.next;

@@ -73,7 +73,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 			{
 				percentageLoaded = UnityEngine.Application.GetStreamProgressForLevel(4) * 100;
 				per = UnityEngine.Mathf.RoundToInt(percentageLoaded);
-				guiTex.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((100 - per).ToString(), " % remaining");
+				guiTex.text = (100 - per).ToString() + " % remaining";
 			}
 		}
 		// LoadLevel is called on every frame while loadNow4 is set, not just once.
@@ -89,7 +89,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 			{
 				percentageLoaded = UnityEngine.Application.GetStreamProgressForLevel(5) * 100;
 				per = UnityEngine.Mathf.RoundToInt(percentageLoaded);
-				guiTex.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((100 - per).ToString(), " % remaining");
+				guiTex.text = (100 - per).ToString() + " % remaining";
 			}
 		}
 		if (loadNow5) UnityEngine.Application.LoadLevel(5);
@@ -104,7 +104,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 			{
 				percentageLoaded = UnityEngine.Application.GetStreamProgressForLevel(6) * 100;
 				per = UnityEngine.Mathf.RoundToInt(percentageLoaded);
-				guiTex.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((100 - per).ToString(), " % remaining");
+				guiTex.text = (100 - per).ToString() + " % remaining";
 			}
 		}
 		if (loadNow6) UnityEngine.Application.LoadLevel(6);
@@ -119,7 +119,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 			{
 				percentageLoaded = UnityEngine.Application.GetStreamProgressForLevel(7) * 100;
 				per = UnityEngine.Mathf.RoundToInt(percentageLoaded);
-				guiTex.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((100 - per).ToString(), " % remaining");
+				guiTex.text = (100 - per).ToString() + " % remaining";
 			}
 		}
 		if (loadNow7) UnityEngine.Application.LoadLevel(7);
@@ -230,7 +230,7 @@ public class chooseScen : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void InitStyles()
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(currentStyle, null))
+		if (currentStyle == null)
 		{
 			currentStyle = new UnityEngine.GUIStyle(UnityEngine.GUI.skin.box);
 			currentStyle.normal.background = MakeTex(2, 2, new UnityEngine.Color(0.25f, 1f, 0.75f, 0.5f));

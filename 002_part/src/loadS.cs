@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -31,7 +30,7 @@ public class loadS : MonoBehaviour
             // Progress 0..1 scaled to a whole percent, e.g. 0.437 gives "44% completed".
             percentageLoaded = Application.GetStreamProgressForLevel(4) * 100;
             per = Mathf.RoundToInt(percentageLoaded);
-            guiTex.text = RuntimeServices.op_Addition(per.ToString(), "% completed");
+            guiTex.text = per.ToString() + "% completed";
         }
         if (loadNow)
         {

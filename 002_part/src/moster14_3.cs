@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -100,7 +99,7 @@ public class moster14_3 : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider triggerWaypoint)
     {
-        Debug.Log(RuntimeServices.op_Addition("abcd abcd ", triggerWaypoint));
+        Debug.Log("abcd abcd " + triggerWaypoint);
         // Advances only when the trigger is the current waypoint's collider, so other triggers or
         // skipped waypoints are ignored.
         if (activeWaP.GetComponent<Collider>() == triggerWaypoint)
@@ -144,7 +143,7 @@ public class moster14_3 : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collision)
     {
-        Debug.Log(RuntimeServices.op_Addition("aaaaaaaaaaaaaaaaaaaaaaaaaAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA ", collision.gameObject.name));
+        Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaaaAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA " + collision.gameObject.name);
     }
 
     public virtual void Main()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -22,7 +21,7 @@ public class obsL : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider coll)
     {
-        Debug.Log(RuntimeServices.op_Addition("objL OnCollEnt", coll.gameObject.name));
+        Debug.Log("objL OnCollEnt" + coll.gameObject.name);
     }
 
     public virtual void OnTriggerStay(Collider coll)
