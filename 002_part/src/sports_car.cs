@@ -332,17 +332,14 @@ public class sports_car : MonoBehaviour {
 	/// </summary>
 	public void FlipCar2(){
 	boost = 0;
-	var posStore = (positionWap.transform.position.x + positionWap.prev.transform.position.x)/2;
 	var n = transform.position;
-	n.x =  posStore;
+	n.x =  (positionWap.transform.position.x + positionWap.prev.transform.position.x)/2;
 	transform.position =  n;
-	 posStore = (positionWap.transform.position.z + positionWap.prev.transform.position.z)/2;
 	 n = transform.position;
-	n.z =  posStore;
+	n.z =  (positionWap.transform.position.z + positionWap.prev.transform.position.z)/2;
 	transform.position =  n;
-	 posStore = (positionWap.transform.position.y + positionWap.prev.transform.position.y)/2;
 	 n = transform.position;
-	n.y =  posStore;
+	n.y =  (positionWap.transform.position.y + positionWap.prev.transform.position.y)/2;
 	transform.position =  n;
 	transform.LookAt(activeWaP.next.transform);
 	rigidbody.velocity = Vector3.zero;
@@ -391,16 +388,12 @@ public class sports_car : MonoBehaviour {
 	}
 
 		transform.position = transform.position + (Vector3.up*0.45f);
-		var p = activeWaP.transform.position.x;
-		
 		var n = transform.position;
-		n.x =  p;
+		n.x =  activeWaP.transform.position.x;
 		transform.position =  n;
 		
-		p = activeWaP.transform.position.z;
-		
 		n = transform.position;
-		n.z =  p;
+		n.z =  activeWaP.transform.position.z;
 		transform.position =  n;
 		transform.rotation =  Quaternion.LookRotation (activeWaP.next.transform.position - transform.position);
 		rigidbody.velocity = Vector3.zero;
@@ -446,23 +439,18 @@ public class sports_car : MonoBehaviour {
 		// track segment midpoint. Below the start height minus scaleY, it is treated as having
 		// fallen off and is placed on the previous waypoint.
 		if(currY> posYI + 110*scaleY){
-			var p = 0;
-			
 			var n = transform.localEulerAngles;
-			n.z =  p;
+			n.z =  0;
 			transform.localEulerAngles =  n;
-			p = 0;
 			n = transform.localEulerAngles;
-			n.x =  p;
+			n.x =  0;
 			transform.localEulerAngles =  n;
 			rigidbody.angularVelocity = Vector3.zero;
-			var posStore = (positionWap.transform.position.x + positionWap.prev.transform.position.x)/2;
 			 n = transform.position;
-			n.x =  posStore;
+			n.x =  (positionWap.transform.position.x + positionWap.prev.transform.position.x)/2;
 			transform.position =  n;
-			 posStore = (positionWap.transform.position.z + positionWap.prev.transform.position.z)/2;
 			 n = transform.position;
-			n.z =  posStore;
+			n.z =  (positionWap.transform.position.z + positionWap.prev.transform.position.z)/2;
 			transform.position =  n;
 			transform.LookAt(positionWap.next.transform);
 		}else if(currY < posYI- scaleY){
