@@ -366,7 +366,7 @@ veloF=Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
 	Check_If_Car_Is_Flipped ();
 
 		if(startingWaPPassed!=false)
-	Check_If_Car_Is_Flipped2 ();
+	Check_If_Car_Is_Stuck ();
 
 
 
@@ -501,8 +501,8 @@ if(!(resetTimer<=resetTime))
 	FlipCar ();
 	}
 	
-public  void  Check_If_Car_Is_Flipped2 ()
-//Vehicle flip control codes..checks if vehicle is flipped and upsdie dwon
+public  void  Check_If_Car_Is_Stuck ()
+//Vehicle stuck control codes..checks if vehicle is stalled
 {
 
 // Reset after over 2.25 seconds slower than 1.6, only once the start is passed.
@@ -515,21 +515,21 @@ else{resetTimer2=0;
 
 
 if(!(resetTimer2<=resetTime2))
-	FlipCar2 ();
+	ResetStuckCar ();
 
 }
 
 
-public  void  FlipCar2 ()
+public  void  ResetStuckCar ()
 {//0
 boost=0;
-Vector3 flipPos=mTrans.position;
+Vector3 resetPos=mTrans.position;
 // Puts the car midway between the current and previous position waypoints, lifted slightly to
 // avoid ground overlap.
-flipPos.x=(positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
-flipPos.z=(positionWap.transform.position.z+positionWap.prev.transform.position.z)/2;
-flipPos.y=(positionWap.transform.position.y+positionWap.prev.transform.position.y)/2;
-mTrans.position=flipPos;
+resetPos.x=(positionWap.transform.position.x+positionWap.prev.transform.position.x)/2;
+resetPos.z=(positionWap.transform.position.z+positionWap.prev.transform.position.z)/2;
+resetPos.y=(positionWap.transform.position.y+positionWap.prev.transform.position.y)/2;
+mTrans.position=resetPos;
 
 mTrans.position=mTrans.position+Vector3.up*0.45f;
 

@@ -212,7 +212,7 @@ public class car45Sc : MonoBehaviour {
 	void FixedUpdate() {
 		veloF = Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
 		Check_If_Car_Is_Flipped();
-		if(startingWaPPassed){Check_If_Car_Is_Flipped2();}
+		if(startingWaPPassed){Check_If_Car_Is_Stuck();}
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 		targetPosition = activeWaP.CalculateTargetPosition(transform.position);
 		
@@ -258,7 +258,7 @@ public class car45Sc : MonoBehaviour {
 		int rand2=Random.Range(1,4);
 		
 	}
-	void Check_If_Car_Is_Flipped2(){
+	void Check_If_Car_Is_Stuck(){
 		// Counts time below 1.5 units per second; after 4.75 s of this the car is treated as
 		// stuck.
 		if(veloF < 1.5f){
@@ -268,11 +268,11 @@ public class car45Sc : MonoBehaviour {
 			
 		}
 		if(resetTimer2 > resetTime2){
-			FlipCar2();		
+			ResetStuckCar();		
 		}
 	}
 	
-	void FlipCar2(){
+	void ResetStuckCar(){
 		boost=0;
 		
 		Vector3 resetPos = transform.position;

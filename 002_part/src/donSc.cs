@@ -278,7 +278,7 @@ public class donSc : MonoBehaviour
         Check_If_Car_Is_Flipped();
         if (startingWaPPassed)
         {
-            Check_If_Car_Is_Flipped2();
+            Check_If_Car_Is_Stuck();
         }
         rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
         // Calls activeWaP with no null check, so a waypoint must be assigned (waP.start) before
@@ -339,7 +339,7 @@ public class donSc : MonoBehaviour
     /// <summary>
     /// Stall reset: below speed 1.5 for more than 3.25 seconds.
     /// </summary>
-    public virtual void Check_If_Car_Is_Flipped2()
+    public virtual void Check_If_Car_Is_Stuck()
     {
         if (veloF < 1.5f)
         {
@@ -351,12 +351,12 @@ public class donSc : MonoBehaviour
         }
         if (resetTimer2 > resetTime2)
         {
-            FlipCar2();
+            ResetStuckCar();
         }
         return;
     }
 
-    public virtual void FlipCar2()
+    public virtual void ResetStuckCar()
     {
         boost = 0;
         Vector3 pos;

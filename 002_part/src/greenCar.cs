@@ -245,7 +245,7 @@ public class greenCar : MonoBehaviour
 		Check_If_Car_Is_Flipped ();
 		// The stuck reset runs only after the car has started moving.
 		if (startingWaPPassed)
-			Check_If_Car_Is_Flipped2 ();
+			Check_If_Car_Is_Stuck ();
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 		targetPosition = activeWaP.CalculateTargetPosition2(mTransform.position);
 
@@ -298,7 +298,7 @@ public class greenCar : MonoBehaviour
 
 	}
 
-	public virtual void Check_If_Car_Is_Flipped2()
+	public virtual void Check_If_Car_Is_Stuck()
 	{
 		// The car counts as stuck after staying below speed 1.5 for more than resetTime2 (3.25 s).
 		if(rigidbody.velocity.magnitude < 1.5f) 
@@ -308,10 +308,10 @@ public class greenCar : MonoBehaviour
 
 
 		if(resetTimer2 > resetTime2) 
-			FlipCar2();
+			ResetStuckCar();
 	}
 
-	public virtual void FlipCar2()
+	public virtual void ResetStuckCar()
 	{
 
 		boost = 0f;

@@ -291,7 +291,7 @@ public class sport2 : MonoBehaviour {
 	
 	veloF = Mathf.Sqrt(rigidbody.velocity.sqrMagnitude);
 	Check_If_Car_Is_Flipped();
-	if(startingWaPPassed)Check_If_Car_Is_Flipped2();
+	if(startingWaPPassed)Check_If_Car_Is_Stuck();
 	
 	
 	rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
@@ -349,14 +349,14 @@ public class sport2 : MonoBehaviour {
 	/// Speed at or below 1.5 for more than 2 s counts as stuck; any faster moment restarts the
 	/// timer.
 	/// </summary>
-	public virtual void Check_If_Car_Is_Flipped2() {
+	public virtual void Check_If_Car_Is_Stuck() {
 		
 		if(rigidbody.velocity.magnitude>1.5f)
 			resetTimer2 = 0;
 		else resetTimer2 += Time.deltaTime;
 		
 		if(resetTimer2 > resetTime2)
-			FlipCar2();
+			ResetStuckCar();
 	}
 
 
@@ -365,7 +365,7 @@ public class sport2 : MonoBehaviour {
 	/// The car is placed at the midpoint of positionWap and its prev, stopped, facing
 	/// activeWaP.next, and boost ends at 1.
 	/// </summary>
-	public virtual void FlipCar2(){
+	public virtual void ResetStuckCar(){
 
 		boost = 0;
 		Vector3 temp = mTransform.position;

@@ -262,7 +262,7 @@ public class sports_car : MonoBehaviour {
 		veloF = Mathf.Sqrt (rigidbody.velocity.sqrMagnitude);
 		Check_If_Car_Is_Flipped();
 		if(startingWaPPassed)
-		Check_If_Car_Is_Flipped2();
+		Check_If_Car_Is_Stuck();
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 		targetPosition = activeWaP.CalculateTargetPosition2(transform.position);
 		Debug.DrawLine(transform.position,activeWaP.transform.position,Color.white);
@@ -312,7 +312,7 @@ public class sports_car : MonoBehaviour {
 	/// <summary>
 	/// Resets the car after it stays under 1.5 units/s for more than 4.75 s of continuous time.
 	/// </summary>
-	public void Check_If_Car_Is_Flipped2(){
+	public void Check_If_Car_Is_Stuck(){
 		if(veloF < 1.5f){
 			resetTimer2 += Time.deltaTime;
 		}else{
@@ -320,7 +320,7 @@ public class sports_car : MonoBehaviour {
 		}
 		
 		if(resetTimer2 > resetTime2){
-		FlipCar2();
+		ResetStuckCar();
 		}
 	}
 	
@@ -330,7 +330,7 @@ public class sports_car : MonoBehaviour {
 	/// and zeroes its motion. Setting boost to 0 first has no effect because it is set back to 1
 	/// before returning.
 	/// </summary>
-	public void FlipCar2(){
+	public void ResetStuckCar(){
 	boost = 0;
 	var n = transform.position;
 	n.x =  (positionWap.transform.position.x + positionWap.prev.transform.position.x)/2;
