@@ -54,7 +54,8 @@ CarStats cs2;
 carStatsS csS;
 
 /// <summary>
-/// Saves each car's wheelForce before zeroing it, so RunCountdown can restore the real values later.
+/// Saves each car's wheelForce before zeroing it, so RunCountdown can restore the real values
+/// later.
 /// </summary>
 public virtual System.Collections.IEnumerator Start()
 {
